@@ -1,0 +1,5 @@
+namespace TELRINEX.Common.Interface
+{
+    internal enum INTERFACE_TYPE : byte
+    { FLEXI = 0, POINCAB }
+}
