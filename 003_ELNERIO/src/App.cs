@@ -1,5 +1,5 @@
 using TELRINEX.Common.Clss;
-using TELRINEX.Common.Clss.Packages;
+using TELRINEX.Common.Packages;
 using TELRINEX.Common.Logs;
 using System;
 using System.IO;

@@ -102,7 +102,7 @@ namespace TELRINEX.Common.Interface
         /// </summary>
         private static void GetInterfaceSetting()
         {
-            var TempFolder = Environment.GetEnvironmentVariable("TMP", EnvironmentVariableTarget.User);
+            var TempFolder = Environment.GetEnvironmentVariable("TMP", EnvironmentVariableTarget.User) ?? Path.GetTempPath();
             INTERFACE_TYPE = INTERFACE_TYPE.FLEXI;
             InterfacePath = Path.Combine(TempFolder, FLEXI_PROTOCOL_FILE_NAME);
             var setting = TELRINEXSettings.ReadSettings();
@@ -110,7 +110,7 @@ namespace TELRINEX.Common.Interface
             {
                 if (setting.ObleRaProtocol)
                 {
-                    INTERFACE_TYPE = INTERFACE_TYPE.BELRONEX;
+                    INTERFACE_TYPE = INTERFACE_TYPE.POINCAB;
                     if (!string.IsNullOrEmpty(setting.InterfacePath))
                         InterfacePath = setting.InterfacePath;
                     else

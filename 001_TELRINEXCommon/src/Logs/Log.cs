@@ -16,9 +16,9 @@ namespace TELRINEX.Common.Logs
 
         static Log()
         {
-            // Reads only the user-level TMP variable; if it is unset, m_baseDir is null and
-            // Path.Combine throws in every method.
-            m_baseDir = Environment.GetEnvironmentVariable("TMP", EnvironmentVariableTarget.User);
+            // Reads the user-level TMP variable; where it is unset (it exists only on Windows),
+            // the system temp folder is taken.
+            m_baseDir = Environment.GetEnvironmentVariable("TMP", EnvironmentVariableTarget.User) ?? Path.GetTempPath();
 
             var logFilename = GetLogFilename();
             if (File.Exists(logFilename))
