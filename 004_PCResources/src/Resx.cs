@@ -40,9 +40,9 @@ namespace PCResources
                 // change the stored culture.
                 if (!string.IsNullOrEmpty(stringCulture))
                 {
-                    return res.GetString(name, GetCulture(stringCulture));
+                    return res.GetString(name, GetCulture(stringCulture)) ?? name;
                 }
-                return res.GetString(name, culture);
+                return res.GetString(name, culture) ?? name;
             }
             catch (Exception ex)
             {

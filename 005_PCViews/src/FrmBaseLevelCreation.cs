@@ -1,5 +1,4 @@
 using TELRINEX.Common.Clss;
-using TELRINEX.Common.Commands;
 using TELRINEX.Common.Interface;
 using TELRINEX.Common.Statistic;
 using PCResources;
@@ -57,7 +56,7 @@ namespace PCViews
             gbPreview.Text = Resx.GetString("PREVIEW");
             // The image is read from Resources\img beside the add-in assembly; a missing file
             // makes Image.FromFile throw and ends Load here.
-            pbPreview.Image = System.Drawing.Image.FromFile(Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location),"Resources\\img\\","Levels.png")); // Show preview image
+            pbPreview.Image = System.Drawing.Image.FromFile(Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location),"Resources","img","Levels.png")); // Show preview image
 
             gbLevelNames.Text = Resx.GetString("LEVEL.LEVELNAMES");
             btnAddLevel.Text = "+";

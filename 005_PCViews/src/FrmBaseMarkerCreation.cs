@@ -1,5 +1,4 @@
 using TELRINEX.Common.Clss;
-using TELRINEX.Common.Commands;
 using TELRINEX.Common.Interface;
 using PCResources;
 using System;
@@ -64,7 +63,7 @@ namespace PCViews
             lbTabSize.Text = Resx.GetString("MARKER.TAB_SIZE");
             btnFinish.Text = Resx.GetString("FINISH");
             btnHelp.Text = Resx.GetString("HELP");
-            pbPreview.Image = Image.FromFile(Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location),"Resources\\img\\","MarkerPoint.png")); // Show preview image
+            pbPreview.Image = Image.FromFile(Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location),"Resources","img","MarkerPoint.png")); // Show preview image
          
             // The path must be set before the saved values are assigned, because each assignment
             // raises TextChanged, which writes to this path.

@@ -48,7 +48,7 @@ namespace PCViews
             btnHelp.Text = GetString("HELP");
 
             //이미지 로드
-            pbPreview.Image = Image.FromFile(Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Resources\\img\\Modelline.png"));
+            pbPreview.Image = Image.FromFile(Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Resources", "img", "Modelline.png"));
 
             //데이타 로드
             datFilePath = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Resources\\~data6.dat");
