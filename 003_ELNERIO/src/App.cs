@@ -36,13 +36,14 @@ namespace ELNERIO
             var documentManager = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager;
             documentManager.DocumentCreated += new DocumentCollectionEventHandler(DocumentManager_DocumentCreated);
 
-            Buttons.CreateButtons();
+            TELRINEX.LicenseValidator.Init(PluginInfo.getPluginLicenseLetter(), TELRINEX.Common.Version.VersionInfo.GetVersion(PluginInfo.plugin).ToString());
 
             TELRINEX.LicenseValidator.OnLicenseValidityChanged += LicenseValidator_OnLicenseValidityChanged;
             UpdateChecker.OnNewVersion += UpdateChecker_OnNewVersion;
             // Buttons stay disabled until the licence validator reports a valid licence through
             // its event.
             UpdateChecker.Check4Update(PluginInfo.plugin);
+            Buttons.CreateButtons();
             Buttons.EnableButtons(false);
 
         }

@@ -176,7 +176,7 @@ namespace ELNERIO.Command
             }
 
             ZwSoft.ZwCAD.Geometry.Plane plane = null;
-            if (planeMode == FrmBasePlaneSelection.PlaneMode.Face)
+            if (planeMode == FrmBasePlaneSelection.PlaneMode.Area)
             {
                 ZwSoft.ZwCAD.DatabaseServices.Entity face = UtilsBricsCAD.PickFace();
                 // A cancelled face pick ends the command without opening the line dialog.
@@ -192,6 +192,37 @@ namespace ELNERIO.Command
                 modelLinesCreation.PlaneMode = planeMode;
 
                 Application.ShowModalDialog(modelLinesCreation);
+            }
+        }
+    }
+
+    internal class Active : BCADCommand
+    {
+        /// <summary>
+        /// Bypasses the licence check, since activating is what makes the licence valid.
+        /// </summary>
+        protected override bool CommandShouldBeRun()
+        {
+            return true;
+        }
+
+        protected override void _RunCommand()
+        {
+            bool activationProcessWorked = false;
+            try
+            {
+                activationProcessWorked = LicenseValidator.Active();
+            }
+            catch (Exception ex)
+            {
+                // Without an installed licence manager the startup throws, which counts as a
+                // failed activation.
+                Log.WriteAsync(ex);
+            }
+
+            if (!activationProcessWorked)
+            {
+                Application.ShowAlertDialog("Activate license command was unsuccessful");
             }
         }
     }

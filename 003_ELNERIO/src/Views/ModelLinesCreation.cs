@@ -49,7 +49,7 @@ namespace ELNERIO.Views
             // The form is closed before the command string is sent. Each "\r" acts as Enter and
             // ends one command.
             Close();
-            BCADCommandUtil.SendCommand("_LT\rELNERIO_CREATEMODELLINE\r");
+            BCADCommandUtil.SendCommand("_LT\rObleRa_CREATE_MODELLINE\r");
         }
 
         protected override bool CreateModelLine(List<string> lstPoints)

@@ -78,7 +78,7 @@ namespace ELNERIO.Clss._4CAD
 
 		static bool IsPointCloudTypeSupported(string type)
 		{
-			var supportedTypes = "";
+			var supportedTypes = "E57, LAS, LAZ, PTS, PTX, XYZ, RCP, RCS";
 			if (supportedTypes.Contains(type.ToUpper()))
 				return true;
 

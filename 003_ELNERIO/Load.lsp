@@ -1,0 +1,1 @@
+(load "PC_Tools\\PC_Tools_EN.lsp")
