@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using ELNERIO.Views;
-using TELRINEX.Common.Logger;
 using ZwSoft.ZwCAD.Runtime;
 
 using ELNERIO.Command;

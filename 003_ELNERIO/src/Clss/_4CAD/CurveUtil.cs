@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
-using ZwSoft.ZwCAD.PlottingServices;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace ELNERIO.Clss._4CAD
