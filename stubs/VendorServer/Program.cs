@@ -79,7 +79,7 @@ namespace VendorServer
                     int status = 404;
                     byte[] content = new byte[0];
                     string type = "text/plain; charset=utf-8";
-                    if (method == "GET" && name.Equals(PackagesFile, StringComparison.OrdinalIgnoreCase))
+                    if (method == "GET" && name.Equals(PackagesFile, StringComparison.OrdinalIgnoreCase) && File.Exists(Path.Combine(folder, PackagesFile)))
                     {
                         content = File.ReadAllBytes(Path.Combine(folder, PackagesFile));
                         type = "text/xml; charset=utf-8";

@@ -5,7 +5,9 @@ using System.Linq;
 using System.Threading;
 using Microsoft.Win32;
 using TELRINEX;
+using TELRINEX.Common.Clss;
 using TELRINEX.Common.Logs;
+using Tests.Host;
 using Xunit;
 
 namespace Tests.Servers
@@ -21,6 +23,11 @@ namespace Tests.Servers
             return Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(d => d.All(char.IsDigit))
                 .Where(d => { try { return File.ReadAllText("/proc/" + d + "/cmdline").Contains("LicTrustManager.exe"); } catch { return false; } })
                 .Select(int.Parse).ToArray();
+        }
+
+        static int Refusals()
+        {
+            return Log.GetContent().Split('\n').Count(l => l.Contains("Request license fails REQUESTFAILED"));
         }
 
         // Deletes a value and then its key when nothing else is left in it
@@ -48,18 +55,22 @@ namespace Tests.Servers
             register.WaitForExit();
             try
             {
-                // As App.Initialize and the ObleRa_ACTIVATE command do
-                LicenseValidator.Init("Z1", "2.1.0.0");
-                Assert.False(LicenseValidator.Active());
+                LicenseValidator.license = new License();
+                PluginInfo.plugin = PluginInfo.PC4ZWCAD;
+                Log.LOG_FILE_NAME = PluginInfo.getLOG_FILE_NAME();
+                int refusals = Refusals();
 
+                var lines = HostRun.Run("obleRa_activate");
+
+                Assert.Contains("Alert: Activate license command was unsuccessful", lines);
                 Assert.False(LicenseValidator.IsValid);
                 Assert.Equal(0u, LicenseValidator.license.serial_);
                 Assert.NotEmpty(Managers().Except(before));
                 Assert.NotEqual("", LicenseValidator.ReadKeyFromCurrentUser(Key, "port"));
                 // The manager answered the licence request, and refused it
-                for (int i = 0; i < 50 && !Log.GetContent().Contains("Request license fails REQUESTFAILED"); i++)
+                for (int i = 0; i < 50 && Refusals() == refusals; i++)
                     Thread.Sleep(100);
-                Assert.Contains("Request license fails REQUESTFAILED", Log.GetContent());
+                Assert.Equal(refusals + 1, Refusals());
             }
             finally
             {

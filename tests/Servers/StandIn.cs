@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 
 namespace Tests.Servers
 {
@@ -36,6 +37,19 @@ namespace Tests.Servers
             process.StandardOutput.ReadLine(); // "listening on ..."
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+        }
+
+        // Waits for the stand-in to print a line holding the text (each request gets one)
+        public bool WaitFor(string text)
+        {
+            var reading = Task.Run(() =>
+            {
+                for (string line = process.StandardOutput.ReadLine(); line != null; line = process.StandardOutput.ReadLine())
+                    if (line.Contains(text))
+                        return true;
+                return false;
+            });
+            return reading.Wait(10000) && reading.Result;
         }
 
         public void Dispose()

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using TELRINEX.Common.Clss;
 using TELRINEX.Common.Packages;
@@ -14,29 +15,42 @@ using Xunit;
 namespace Tests.Servers
 {
     // Update check and statistics upload against the vendor-server stand-in (issue 5).
-    public class VendorServerTests
+    public class VendorServerTests : IDisposable
     {
-        // Runs the check as the plug-in does at start and waits for it to record LastUpdateCheck; gives the package announced, if any
-        static LSEPackages Check(DateTime lastCheck)
+        static readonly FieldInfo Subscribers = typeof(UpdateChecker).GetField("OnNewVersion", BindingFlags.Static | BindingFlags.NonPublic);
+        readonly object subscribersBefore = Subscribers.GetValue(null);
+        LSEPackages announced;
+
+        public VendorServerTests()
         {
-            LSEPackages announced = null;
-            Action<LSEPackages> handler = pkg => announced = pkg;
+            // A host run before leaves the plug-in's handler subscribed (Terminate keeps it), which would show
+            // FrmUpdateInfo modally: here the event has this test's handler alone
+            Subscribers.SetValue(null, (Action<LSEPackages>)(pkg => announced = pkg));
+        }
+
+        public void Dispose()
+        {
+            Subscribers.SetValue(null, subscribersBefore);
+        }
+
+        // Starts the check as the plug-in does at start, after a last check on the given day
+        void StartCheck(DateTime lastCheck)
+        {
+            announced = null;
             var settings = TELRINEXSettings.ReadSettings();
             settings.LastUpdateCheck = lastCheck;
             TELRINEXSettings.WriteSettings(settings);
-            UpdateChecker.OnNewVersion += handler;
-            try
-            {
-                UpdateChecker.Check4Update(PluginInfo.PC4ZWCAD);
-                for (int i = 0; i < 100 && TELRINEXSettings.ReadSettings().LastUpdateCheck != DateTime.Today; i++)
-                    Thread.Sleep(100);
-                Assert.Equal(DateTime.Today, TELRINEXSettings.ReadSettings().LastUpdateCheck);
-                return announced;
-            }
-            finally
-            {
-                UpdateChecker.OnNewVersion -= handler;
-            }
+            UpdateChecker.Check4Update(PluginInfo.PC4ZWCAD);
+        }
+
+        // Runs a check to its end (it records the day) and gives the package announced, if any
+        LSEPackages Check()
+        {
+            StartCheck(DateTime.MinValue);
+            for (int i = 0; i < 100 && TELRINEXSettings.ReadSettings().LastUpdateCheck != DateTime.Today; i++)
+                Thread.Sleep(100);
+            Assert.Equal(DateTime.Today, TELRINEXSettings.ReadSettings().LastUpdateCheck);
+            return announced;
         }
 
         [Fact]
@@ -46,7 +60,7 @@ namespace Tests.Servers
             using (var server = StandIn.VendorServer())
             {
                 // packages.xml as shipped: 4ZWCAD newer than the plug-in's 2.1.0.0
-                var newer = Check(DateTime.MinValue);
+                var newer = Check();
                 Assert.NotNull(newer);
                 Assert.Equal("4ZWCAD", newer.application);
                 Assert.True(new Version(newer.version.ToString(CultureInfo.InvariantCulture) + ".0." + newer.revision) > VersionInfo.GetVersion("4ZWCAD"));
@@ -59,7 +73,28 @@ namespace Tests.Servers
                 own.version = decimal.Parse(current.Major + "." + current.Minor, CultureInfo.InvariantCulture);
                 own.revision = current.Revision;
                 File.WriteAllText(file, Serializer.Serialize(lse));
-                Assert.Null(Check(DateTime.MinValue));
+                Assert.Null(Check());
+            }
+        }
+
+        // Within seven days of the last check nothing is asked; a failed check records no day, so the next start asks again
+        [Fact]
+        public void UpdateCheckSkipsWithinSevenDaysAndRetriesAfterAFailure()
+        {
+            using (new SettingsFile(null))
+            using (var server = StandIn.VendorServer())
+            {
+                StartCheck(DateTime.Today.AddDays(-6));
+                Thread.Sleep(1500);
+                Assert.Null(announced);
+                Assert.Equal(DateTime.Today.AddDays(-6), TELRINEXSettings.ReadSettings().LastUpdateCheck);
+
+                File.Delete(Path.Combine(server.Folder, "packages.xml"));
+                StartCheck(DateTime.Today.AddDays(-7));
+                Assert.True(server.WaitFor("packages.xml -> 404"));
+                Thread.Sleep(500);
+                Assert.Null(announced);
+                Assert.Equal(DateTime.Today.AddDays(-7), TELRINEXSettings.ReadSettings().LastUpdateCheck);
             }
         }
 
