@@ -105,6 +105,13 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             return obj.ObjectId;
         }
 
+        /// <summary>A change that is no object state: printed when the open transaction ends, at once without one.</summary>
+        internal void Note(string line)
+        {
+            if (Open.Count > 0) Open[Open.Count - 1].Notes.Add(line);
+            else ZwCADHost.Host.Print(line);
+        }
+
         internal DBObject Find(long handle) => Objects.TryGetValue(handle, out var o) && !o.IsErased ? o : null;
 
         public ObjectId Clayer
@@ -114,7 +121,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             {
                 if (value == clayer) return;
                 clayer = value;
-                ZwCADHost.Host.Print("Current layer: " + ((LayerTableRecord)value.Object).Name);
+                Note("Current layer: " + ((LayerTableRecord)value.Object).Name);
             }
         }
 
@@ -156,7 +163,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             foreach (var b in Objects.Values.OfType<BlockReference>().Where(r => !r.IsErased && r.BlockTableRecord == xrefId).ToList())
                 b.Erase();
             btr.IsErased = true;
-            ZwCADHost.Host.Print("Detached " + btr.Line());
+            Note("Detached " + btr.Line());
         }
 
         IEnumerable<BlockTableRecord> Xrefs => Objects.Values.OfType<BlockTableRecord>().Where(b => !b.IsErased && b.IsFromExternalReference);
@@ -180,6 +187,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         readonly Database db;
         readonly List<DBObject> added = new List<DBObject>();
         readonly Dictionary<DBObject, string> opened = new Dictionary<DBObject, string>();
+        internal readonly List<string> Notes = new List<string>();
         bool ended;
         internal Transaction(Database db) { this.db = db; }
 
@@ -211,6 +219,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
                 if (!o.IsErased && o.Describe() != null) ZwCADHost.Host.Print("Added " + o.Line());
             foreach (var o in opened)
                 if (!o.Key.IsErased && o.Key.Describe() != o.Value) ZwCADHost.Host.Print("Changed " + o.Key.Line());
+            foreach (var n in Notes) ZwCADHost.Host.Print(n);
         }
     }
 

@@ -73,7 +73,7 @@ namespace ZwSoft.ZwCAD.EditorInput
         public void SetCurrentView(ViewTableRecord value)
         {
             db.CurrentView = value.Name;
-            ZwCADHost.Host.Print("Current view: " + value.Name);
+            db.Note("Current view: " + value.Name);
         }
 
         /// <summary>Takes the next input as the string; an empty input or *Cancel* cancels.</summary>

@@ -43,7 +43,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         {
             if (Database == null) throw new ZwSoft.ZwCAD.Runtime.Exception("eNotInDatabase");
             IsErased = true;
-            if (Describe() != null) ZwCADHost.Host.Print("Erased " + DxfName + " " + HandleText);
+            if (Describe() != null) Database.Note("Erased " + DxfName + " " + HandleText);
         }
 
         internal virtual string DxfName => GetType().Name.ToUpperInvariant();
