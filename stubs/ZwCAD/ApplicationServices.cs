@@ -11,8 +11,8 @@ namespace ZwSoft.ZwCAD.ApplicationServices
 
     public class DocumentCollectionEventArgs : EventArgs
     {
-        public Document Document { get; }
-        internal DocumentCollectionEventArgs(Document document) { Document = document; }
+        readonly Document document;
+        internal DocumentCollectionEventArgs(Document document) { this.document = document; }
     }
 
     public class DocumentCollection

@@ -11,11 +11,9 @@ namespace ZwSoft.ZwCAD.Colors
 
     public sealed class Color
     {
-        public ColorMethod ColorMethod { get; }
-        public short ColorIndex { get; }
-        public byte Red { get; }
-        public byte Green { get; }
-        public byte Blue { get; }
+        readonly ColorMethod ColorMethod;
+        readonly short ColorIndex;
+        readonly byte Red, Green, Blue;
         Color(ColorMethod method, short index, byte r, byte g, byte b) { ColorMethod = method; ColorIndex = index; Red = r; Green = g; Blue = b; }
 
         public static Color FromRgb(byte red, byte green, byte blue) => new Color(ColorMethod.ByColor, -1, red, green, blue);

@@ -11,9 +11,9 @@ namespace ZwSoft.ZwCAD.Geometry
         public double Z { get; }
         public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
-        public double DotProduct(Vector3d v) => X * v.X + Y * v.Y + Z * v.Z;
-        public Vector3d CrossProduct(Vector3d v) => new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
-        public Vector3d GetNormal() => this / Length;
+        internal double DotProduct(Vector3d v) => X * v.X + Y * v.Y + Z * v.Z;
+        internal Vector3d CrossProduct(Vector3d v) => new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
+        internal Vector3d GetNormal() => this / Length;
         public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Vector3d operator *(double s, Vector3d v) => new Vector3d(s * v.X, s * v.Y, s * v.Z);
@@ -29,7 +29,6 @@ namespace ZwSoft.ZwCAD.Geometry
         public double Z { get; }
         public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public static Vector3d operator -(Point3d a, Point3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
-        public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
         public static Point3d operator -(Point3d p, Vector3d v) => new Point3d(p.X - v.X, p.Y - v.Y, p.Z - v.Z);
 
         /// <summary>The foot of the perpendicular from this point onto the plane.</summary>
@@ -46,8 +45,8 @@ namespace ZwSoft.ZwCAD.Geometry
 
     public class Plane
     {
-        public Point3d PointOnPlane { get; }
-        public Vector3d Normal { get; }
+        internal Point3d PointOnPlane { get; }
+        internal Vector3d Normal { get; }
         public Plane(Point3d origin, Vector3d normal)
         {
             if (normal.Length == 0) throw new ZwSoft.ZwCAD.Runtime.Exception("eDegenerateGeometry");
@@ -59,17 +58,17 @@ namespace ZwSoft.ZwCAD.Geometry
 
     public struct CoordinateSystem3d
     {
-        public Point3d Origin { get; }
-        public Vector3d Xaxis { get; }
-        public Vector3d Yaxis { get; }
+        internal Point3d Origin { get; }
+        internal Vector3d Xaxis { get; }
+        internal Vector3d Yaxis { get; }
         public CoordinateSystem3d(Point3d origin, Vector3d xAxis, Vector3d yAxis) { Origin = origin; Xaxis = xAxis; Yaxis = yAxis; }
     }
 
     public struct Scale3d
     {
-        public double X { get; }
-        public double Y { get; }
-        public double Z { get; }
+        internal double X { get; }
+        internal double Y { get; }
+        internal double Z { get; }
         public Scale3d(double factor) { X = Y = Z = factor; }
         public override string ToString() => Point3d.Format(X, Y, Z);
     }

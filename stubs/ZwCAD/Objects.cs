@@ -13,8 +13,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
     public struct TypedValue
     {
-        public short TypeCode { get; }
-        public object Value { get; }
+        internal short TypeCode { get; }
+        internal object Value { get; }
         public TypedValue(int typeCode, object value) { TypeCode = (short)typeCode; Value = value; }
         public override string ToString() => TypeCode + ":" + Value;
     }
@@ -23,7 +23,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     {
         readonly List<TypedValue> values = new List<TypedValue>();
         public void Add(TypedValue value) => values.Add(value);
-        public TypedValue[] AsArray() => values.ToArray();
+        internal TypedValue[] AsArray() => values.ToArray();
         public IEnumerator GetEnumerator() => values.GetEnumerator();
     }
 
@@ -31,7 +31,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     {
         internal Database Database;
         internal long Handle;
-        public bool IsErased { get; internal set; }
+        internal bool IsErased { get; set; }
         public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
         public ResultBuffer XData { get; set; }
         internal string HandleText => Handle.ToString("X");
@@ -71,8 +71,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
     public class Line : Entity
     {
-        public Point3d StartPoint { get; set; }
-        public Point3d EndPoint { get; set; }
+        internal Point3d StartPoint { get; set; }
+        internal Point3d EndPoint { get; set; }
         public Line(Point3d startPoint, Point3d endPoint) { StartPoint = startPoint; EndPoint = endPoint; }
         internal override string Geometry() => StartPoint + " to " + EndPoint;
     }
@@ -104,8 +104,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
     public class BlockReference : Entity
     {
-        public Point3d Position { get; set; }
-        public ObjectId BlockTableRecord { get; }
+        internal Point3d Position { get; set; }
+        internal ObjectId BlockTableRecord { get; }
         public Scale3d ScaleFactors { get; set; } = new Scale3d(1);
         public BlockReference(Point3d position, ObjectId blockTableRecord) { Position = position; BlockTableRecord = blockTableRecord; }
         internal override string DxfName => "INSERT";
@@ -126,7 +126,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public class RasterImageDef : DBObject
     {
         public string SourceFileName { get; set; }
-        public bool IsLoaded { get; private set; }
+        bool IsLoaded;
 
         /// <summary>Loads the image file, which has to exist.</summary>
         public void Load()
@@ -211,8 +211,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public const string ModelSpace = "*Model_Space";
         readonly List<Entity> entities = new List<Entity>();
         public UnitsValue Units { get; set; }
-        public string PathName { get; set; }
-        public bool IsFromExternalReference => PathName != null;
+        internal string PathName { get; set; }
+        internal bool IsFromExternalReference => PathName != null;
         internal Database XrefDatabase;
         internal XrefStatus XrefStatus;
 

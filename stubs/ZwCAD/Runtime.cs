@@ -23,10 +23,9 @@ namespace ZwSoft.ZwCAD.Runtime
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class CommandMethodAttribute : Attribute
     {
-        public string GlobalName { get; }
-        public CommandFlags Flags { get; }
-        public CommandMethodAttribute(string globalName) : this(globalName, CommandFlags.Modal) { }
-        public CommandMethodAttribute(string globalName, CommandFlags flags) { GlobalName = globalName; Flags = flags; }
+        internal string GlobalName { get; }
+        public CommandMethodAttribute(string globalName) { GlobalName = globalName; }
+        public CommandMethodAttribute(string globalName, CommandFlags flags) { GlobalName = globalName; }
     }
 
     /// <summary>An error the CAD API reports; the message is the error status, e.g. eKeyNotFound.</summary>

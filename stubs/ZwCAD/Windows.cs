@@ -23,14 +23,14 @@ namespace ZwSoft.ZwCAD.Windows
     public class PaletteSet
     {
         readonly List<object> visuals = new List<object>();
-        public string Name { get; }
-        public Guid Id { get; }
+        readonly string name;
+        readonly Guid id;
         public bool Visible { get; set; }
         public DockSides Dock { get; set; }
         public PaletteSetTitleBarLocation TitleBarLocation { get; set; }
         public PaletteSetStyles Style { get; set; }
         public string Text { get; set; }
-        public PaletteSet(string name, Guid id) { Name = name; Id = id; }
+        public PaletteSet(string name, Guid id) { this.name = name; this.id = id; }
         public void AddVisual(string name, System.Windows.Media.Visual control) => visuals.Add(control);
     }
 }

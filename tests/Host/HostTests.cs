@@ -93,7 +93,8 @@ namespace Tests.Host
         }
 
         // The projection job's face pick: a marker is refused with the reject message, the
-        // picked 3DFACE gives its plane, and an empty input cancels to null.
+        // picked 3DFACE gives the plane the points are projected onto, and an empty input
+        // cancels to null.
         [Fact]
         public void PickFaceTakesOnlyAFace()
         {
@@ -114,8 +115,7 @@ namespace Tests.Host
 
             Assert.Contains("The selection is not a face.", lines);
             Assert.IsType<Face>(face);
-            var plane = face.GetPlane();
-            AssertPoint(0, -0.7071, 0.7071, new Point3d(0, 0, 0) + plane.Normal);
+            AssertPoint(0, 2.5, 2.5, UtilsBricsCAD.ProjectOnto(face.GetPlane(), new Point3d(0, 0, 5)));
             Assert.Null(cancelled);
         }
 
