@@ -1,0 +1,70 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using TELRINEX.Common.Interface;
+
+namespace Tests.Plugin
+{
+    /// <summary>
+    /// The viewer's side of the exchange file: ObleRa writes oblera4cad.lse into the temp folder
+    /// (no settings file: the ObleRa protocol, no set path) and the plug-in's listener reads it.
+    /// </summary>
+    internal static class Viewer
+    {
+        internal static readonly string LseFile = Path.Combine(Path.GetTempPath(), "oblera4cad.lse");
+
+        /// <summary>Picks, as ObleRa 4.0 writes them; each waits until the listener handed it on.</summary>
+        internal static Action Pick(params string[] points) => () =>
+        {
+            var xml = "";
+            foreach (var p in points)
+                xml += "<Element type=\"point\" uuid=\"" + Guid.NewGuid() + "\"><Geometry><Shape><Point3d>" + p + "</Point3d></Shape>" +
+                       "<Origin3d>" + p.Substring(0, p.LastIndexOf(' ')) + " 100</Origin3d></Geometry></Element>";
+            int seen = 0;
+            Action<string, LSEElement> count = (s, e) => Interlocked.Increment(ref seen);
+            InterfaceListener.OnPointPicked += count;
+            Write(xml);
+            Pump(() => seen >= points.Length);
+            InterfaceListener.OnPointPicked -= count;
+        };
+
+        /// <summary>Sends the elements and gives each one the listener hands on.</summary>
+        internal static LSEElement[] Send(int count, string elementsXml)
+        {
+            var got = new System.Collections.Generic.List<LSEElement>();
+            Action<LSEElement> take = e => { lock (got) got.Add(e); };
+            InterfaceListener.OnNewElement += take;
+            Write(elementsXml);
+            Pump(() => { lock (got) return got.Count >= count; });
+            InterfaceListener.OnNewElement -= take;
+            return got.ToArray();
+        }
+
+        static void Write(string elementsXml)
+        {
+            var tmp = LseFile + ".part";
+            File.WriteAllText(tmp, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<LSE version=\"4.0\"><Elements>" + elementsXml + "</Elements></LSE>");
+            File.Delete(LseFile);
+            File.Move(tmp, LseFile);
+        }
+
+        internal static void Pump(Func<bool> done, int ms = 8000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(20); }
+            if (!done()) throw new TimeoutException("the listener handed nothing on");
+        }
+
+        /// <summary>Stops the listener, waits out its last poll and leaves no file and no form behind.</summary>
+        internal static void Reset()
+        {
+            InterfaceListener.SynchronizingObject = null;
+            InterfaceListener.Stop(true);
+            Thread.Sleep(700);
+            File.Delete(LseFile);
+            ZwCADHost.Host.DialogShown = null;
+        }
+    }
+}
