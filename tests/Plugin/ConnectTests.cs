@@ -18,6 +18,7 @@ namespace Tests.Plugin
         public ConnectTests()
         {
             Viewer.Reset();
+            Viewer.Quiet();
             CONNECT_OBLERA._Is_LockOrFixX = CONNECT_OBLERA._Is_LockOrFixY = CONNECT_OBLERA._Is_LockOrFixZ = false;
             CONNECT_OBLERA._SetZ = CONNECT_OBLERA._Is_2D = CONNECT_OBLERA.P_XY_Z = false;
             CONNECT_OBLERA.Z_Coordinate = 0;
@@ -39,9 +40,11 @@ namespace Tests.Plugin
             typeof(ELNERIO.App).Assembly.GetType("ELNERIO.Buttons").GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { null, new PropertyChangedEventArgs(property) });
 
+        // With the default settings: each pick plays the (silent) success sound.
         [Fact]
         public void PicksAreTypedIntoTheCommandUntilDisconnected()
         {
+            SettingsFile.Set(null);
             var lines = HostRun.RunLicensed("ObleRa_CONNECT_OBLERA", "LINE", Viewer.Pick("1.5 -2.5 3.25", "4 5 6"), "",
                 "ObleRa_CONNECT_OBLERA", "LINE", Viewer.Pick("7 8 9"), "");
 

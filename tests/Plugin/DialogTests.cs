@@ -26,6 +26,7 @@ namespace Tests.Plugin
         public DialogTests()
         {
             Viewer.Reset();
+            Viewer.Quiet();
             // Pairs, not a chain: the line dialog starts without saved options.
             File.Delete(LinesOptions);
             ZwCADHost.Host.DialogShown = f => onDialog.Dequeue()(f);

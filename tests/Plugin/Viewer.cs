@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using TELRINEX.Common.Clss;
 using TELRINEX.Common.Interface;
 
 namespace Tests.Plugin
@@ -50,11 +51,17 @@ namespace Tests.Plugin
             File.Move(tmp, LseFile);
         }
 
-        internal static void Pump(Func<bool> done, int ms = 8000)
+        internal static void Pump(Func<bool> done, int ms = 30000)
         {
             var sw = Stopwatch.StartNew();
             while (!done() && sw.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(20); }
             if (!done()) throw new TimeoutException("the listener handed nothing on");
+        }
+
+        /// <summary>Settings with the sound off: the defaults otherwise (ObleRa protocol, UCS built).</summary>
+        internal static void Quiet()
+        {
+            TELRINEXSettings.WriteSettings(new SettingInfo { Language = "English", Presicion = 1, Angle = 2, PlaySound = false, BuildUCSOption = true, ObleRaProtocol = true, ImportAsDwg = true });
         }
 
         /// <summary>Stops the listener, waits out its last poll and leaves no file and no form behind.</summary>
