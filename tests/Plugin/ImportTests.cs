@@ -106,17 +106,22 @@ namespace Tests.Plugin
         }
 
         // The point cloud goes to the LISP loader with its unit's code; a type the import does
-        // not hand on is named with the list of those it does. Delete leaves the drawing as is.
+        // not hand on is named with the list of those it does. Files up to version 3.3 carry the
+        // path on the process and no unit: metres. Delete leaves the drawing as is.
         [Fact]
         public void PointCloudIsHandedToTheLispLoader()
         {
+            var old = "<Element type=\"cloudexport\" uuid=\"u-C4\"><Process status=\"done\"><FilePath>" + Path.Combine(dir, "old.pts") +
+                      "</FilePath></Process><Export unit=\"centimeter\" /></Element>";
             var lines = InsertThenDelete(
                 Element("cloudexport", "C1", Path.Combine(dir, "scan \"a\".e57"), "", "<Export unit=\"centimeter\" />") +
                 Element("cloudexport", "C2", Path.Combine(dir, "b.LAZ"), "", "<Export unit=\"usft\" />") +
-                Element("cloudexport", "C3", Path.Combine(dir, "c.obj"), "", "<Export unit=\"meter\" />"), 3, new[] { 0, 1, 2 });
+                Element("cloudexport", "C3", Path.Combine(dir, "c.obj"), "", "<Export unit=\"meter\" />"), 3, new[] { 0, 1, 2 },
+                () => ObleRaCommandProcessor.Insert(Viewer.Send(1, old, "3.3").Single()));
 
             Assert.Contains("Command: (PC:LoadPCloud \"" + Path.Combine(dir, "scan \\\"a\\\".e57") + "\" \"C\" \"\")", lines);
             Assert.Contains("Command: (PC:LoadPCloud \"" + Path.Combine(dir, "b.LAZ") + "\" \"F\" \"\")", lines);
+            Assert.Contains("Command: (PC:LoadPCloud \"" + Path.Combine(dir, "old.pts") + "\" \"E\" \"\")", lines);
             Assert.Contains("Point Cloud Type not supported: obj", lines);
             Assert.Contains("Supported types: E57, LAS, LAZ, PTS, PTX, XYZ, RCP, RCS", lines);
             Assert.DoesNotContain(lines, l => l.Contains("c.obj\""));

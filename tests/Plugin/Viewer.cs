@@ -31,22 +31,24 @@ namespace Tests.Plugin
             InterfaceListener.OnPointPicked -= count;
         };
 
-        /// <summary>Sends the elements and gives each one the listener hands on.</summary>
-        internal static LSEElement[] Send(int count, string elementsXml)
+        /// <summary>Sends the elements and gives each one the listener hands on; up to version 3.3
+        /// they sit in Annotation.</summary>
+        internal static LSEElement[] Send(int count, string elementsXml, string version = "4.0")
         {
             var got = new System.Collections.Generic.List<LSEElement>();
             Action<LSEElement> take = e => { lock (got) got.Add(e); };
             InterfaceListener.OnNewElement += take;
-            Write(elementsXml);
+            Write(elementsXml, version);
             Pump(() => { lock (got) return got.Count >= count; });
             InterfaceListener.OnNewElement -= take;
             return got.ToArray();
         }
 
-        static void Write(string elementsXml)
+        static void Write(string elementsXml, string version = "4.0")
         {
             var tmp = LseFile + ".part";
-            File.WriteAllText(tmp, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<LSE version=\"4.0\"><Elements>" + elementsXml + "</Elements></LSE>");
+            var rows = version == "4.0" ? "Elements" : "Annotation";
+            File.WriteAllText(tmp, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<LSE version=\"" + version + "\"><" + rows + ">" + elementsXml + "</" + rows + "></LSE>");
             File.Delete(LseFile);
             File.Move(tmp, LseFile);
         }
