@@ -191,11 +191,13 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         bool ended;
         internal Transaction(Database db) { this.db = db; }
 
-        public DBObject GetObject(ObjectId id, OpenMode mode)
+        public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
+
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
             if (id.IsNull) throw new ZwSoft.ZwCAD.Runtime.Exception("eNullObjectId");
             var obj = id.Object;
-            if (obj.IsErased) throw new ZwSoft.ZwCAD.Runtime.Exception("eWasErased");
+            if (obj.IsErased && !openErased) throw new ZwSoft.ZwCAD.Runtime.Exception("eWasErased");
             if (!added.Contains(obj) && !opened.ContainsKey(obj)) opened[obj] = obj.Describe();
             return obj;
         }

@@ -89,12 +89,12 @@ namespace Tests.Plugin
 
         // As images: one image per tile at its left-bottom corner, spanned by its bottom and left
         // edges (a section stands upright), the UCS on the section's plane; Delete erases the
-        // tile's image and its definition.
+        // tiles' images and their definitions.
         [Fact]
         public void SectionIsPlacedAsImageTilesWithUcsAndErased()
         {
             FrmSettings.ImpAsDwg = false;
-            var file = Export(new[] { "10 20 1", "13 21 1", "10 20 3", "13 21 3" });
+            var file = Export(new[] { "10 20 1", "13 21 1", "10 20 3", "13 21 3" }, new[] { "13 21 1", "16 22 1", "13 21 3", "16 22 3" });
             var lines = InsertThenDelete(Element("section", "S1", file, Controls("2 0 0", "-2 0 1", "0 10 0", "0 -4 0", "0 0 3", "0 0 -1")), 1, new[] { 0 });
 
             var image = lines.Single(l => l.StartsWith("Added IMAGE ") && l.Contains("t0.png, at (10,20,1), width (3,1,0), height (0,0,2)")).Split(' ')[2].TrimEnd(':');
@@ -103,6 +103,7 @@ namespace Tests.Plugin
             Assert.DoesNotContain(lines, l => l.StartsWith("Added XREF"));
             Assert.Contains("Erased IMAGE " + image, lines);
             Assert.Contains("Erased IMAGEDEF " + def, lines);
+            Assert.Equal(2, lines.Count(l => l.StartsWith("Erased IMAGE ")));
         }
 
         // The point cloud goes to the LISP loader with its unit's code; a type the import does

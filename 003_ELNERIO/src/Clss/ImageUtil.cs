@@ -42,7 +42,7 @@ namespace ELNERIO.Clss
                             // Now erase the image entity
                             foreach (var imageId in rasterIds)
                             {
-                                var img = tr.GetObject(imageId, OpenMode.ForRead) as RasterImage;
+                                var img = tr.GetObject(imageId, OpenMode.ForRead, true) as RasterImage;
                                 if (img != null && img.ImageDefId == imgDefId)
                                 {
                                     img.UpgradeOpen();
