@@ -21,6 +21,7 @@ namespace Tests.Common
 
         public InterfaceListenerTests()
         {
+            Tests.Plugin.Viewer.Reset();
             onPoint = (p, e) => events.Add(new object[] { "point", p, e });
             onElement = e => events.Add(new object[] { "element", e });
             onNewVersion = (v, c) => events.Add(new object[] { "version", v, c });

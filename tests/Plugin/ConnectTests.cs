@@ -40,11 +40,10 @@ namespace Tests.Plugin
             typeof(ELNERIO.App).Assembly.GetType("ELNERIO.Buttons").GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { null, new PropertyChangedEventArgs(property) });
 
-        // With the default settings: each pick plays the (silent) success sound.
+        // Each pick is typed into the running command until CONNECT is run again.
         [Fact]
         public void PicksAreTypedIntoTheCommandUntilDisconnected()
         {
-            SettingsFile.Set(null);
             var lines = HostRun.RunLicensed("ObleRa_CONNECT_OBLERA", "LINE", Viewer.Pick("1.5 -2.5 3.25", "4 5 6"), "",
                 "ObleRa_CONNECT_OBLERA", "LINE", Viewer.Pick("7 8 9"), "");
 

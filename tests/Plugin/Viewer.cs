@@ -29,6 +29,7 @@ namespace Tests.Plugin
             Write(xml);
             Pump(() => seen >= points.Length);
             InterfaceListener.OnPointPicked -= count;
+            Settle();
         };
 
         /// <summary>Sends the elements and gives each one the listener hands on; up to version 3.3
@@ -41,7 +42,16 @@ namespace Tests.Plugin
             Write(elementsXml, version);
             Pump(() => { lock (got) return got.Count >= count; });
             InterfaceListener.OnNewElement -= take;
+            Settle();
             return got.ToArray();
+        }
+
+        /// <summary>Where the last handler let go and so stopped the listener, waits out its poll:
+        /// a listener started again before that would run a second loop beside the first.</summary>
+        static void Settle()
+        {
+            if (!(bool)typeof(InterfaceListener).GetField("isRunning", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))
+                Thread.Sleep(700);
         }
 
         static void Write(string elementsXml, string version = "4.0")
@@ -60,15 +70,20 @@ namespace Tests.Plugin
             if (!done()) throw new TimeoutException("the listener handed nothing on");
         }
 
-        /// <summary>Settings with the sound off: the defaults otherwise (ObleRa protocol, UCS built).</summary>
+        /// <summary>Settings with the sound off (under Mono with no sound card a played sound keeps a
+        /// thread busy for good): the defaults otherwise (ObleRa protocol, UCS built).</summary>
         internal static void Quiet()
         {
             TELRINEXSettings.WriteSettings(new SettingInfo { Language = "English", Presicion = 1, Angle = 2, PlaySound = false, BuildUCSOption = true, ObleRaProtocol = true, ImportAsDwg = true });
         }
 
-        /// <summary>Stops the listener, waits out its last poll and leaves no file and no form behind.</summary>
+        /// <summary>Lets go of every handler that an earlier test left on the listener (a form
+        /// disposed without closing keeps its own), stops the listener, waits out its last poll and
+        /// leaves no file and no form behind.</summary>
         internal static void Reset()
         {
+            foreach (var name in new[] { "_OnPointPicked", "_OnNewElement", "OnUseNewVersion" })
+                typeof(InterfaceListener).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             InterfaceListener.SynchronizingObject = null;
             InterfaceListener.Stop(true);
             Thread.Sleep(700);

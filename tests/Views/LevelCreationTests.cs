@@ -23,14 +23,17 @@ namespace Tests.Views
         readonly SettingsFile settings = new SettingsFile(null);
         readonly FrmBaseLevelCreation form = new FrmBaseLevelCreation();
 
+        // Sound off: under Mono with no sound card a played sound keeps a thread busy for good.
+        public LevelCreationTests()
+        {
+            Tests.Plugin.Viewer.Quiet();
+        }
+
         public void Dispose()
         {
             foreach (var f in Application.OpenForms.OfType<Form>().ToList()) f.Dispose();
             form.Dispose();
-            InterfaceListener.SynchronizingObject = null;
-            InterfaceListener.Stop(true);
-            Thread.Sleep(700);
-            File.Delete(LseFile);
+            Tests.Plugin.Viewer.Reset();
             settings.Dispose();
         }
 
