@@ -126,13 +126,11 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public class RasterImageDef : DBObject
     {
         public string SourceFileName { get; set; }
-        bool IsLoaded;
 
         /// <summary>Loads the image file, which has to exist.</summary>
         public void Load()
         {
             if (!File.Exists(SourceFileName)) throw new ZwSoft.ZwCAD.Runtime.Exception("eFileNotFound");
-            IsLoaded = true;
         }
 
         public static ObjectId GetImageDictionary(Database database) => database.ImageDictionary?.ObjectId ?? ObjectId.Null;
