@@ -65,10 +65,10 @@ namespace TELRINEX
 
                 // HttpRequestException is caught and only logged, and responseString is not
                 // cleared, so Post then returns whatever the previous call left there.
-                var response = await client.PostAsync(reqUrl, content);
+                var response = await client.PostAsync(reqUrl, content).ConfigureAwait(false);
 
                 // Read the response, will wait here for response
-                responseString = await response.Content.ReadAsStringAsync();
+                responseString = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
             }
             catch (HttpRequestException e)

@@ -36,7 +36,7 @@ namespace Tests.Plugin
         static T Field<T>(Form f, string name) => (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 
         // The dialog commands show their form with ShowDialog: a timer acts on it once it is up.
-        static Action OnForm<T>(Action<T> act) where T : Form => () =>
+        internal static Action OnForm<T>(Action<T> act) where T : Form => () =>
         {
             var t = new Timer { Interval = 50 };
             t.Tick += (s, e) =>

@@ -1,18 +1,23 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using ELNERIO.Views;
 using Microsoft.Win32;
 using TELRINEX;
 using TELRINEX.Common.Clss;
 using TELRINEX.Common.Logs;
 using Tests.Host;
+using Tests.Plugin;
 using Xunit;
 
 namespace Tests.Servers
 {
-    // ObleRa_ACTIVATE's path against the licence-manager stand-in, which always refuses (issue 4).
+    // ObleRa_ACTIVATE's path against the licence-manager stand-in, which always refuses (issue 4),
+    // also on a thread that has shown a dialog (issue 8).
     public class LicTrustManagerTests
     {
         const string Key = @"SOFTWARE\ObleRa GmbH\LicTrustManager";
@@ -44,11 +49,11 @@ namespace Tests.Servers
             root.DeleteSubKey(Key, false);
         }
 
-        [Fact]
-        public void ActivateIsRefusedByTheManager()
+        // The installer's step (the manager registers its folder under HKLM), then the test; at the
+        // end the managers started since are ended and the keys removed.
+        static void Registered(Action<int[]> test)
         {
             var before = Managers();
-            // The installer's step: the manager registers its folder under HKLM
             var register = Process.Start(new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LicTrustManager.exe"), "--register")
             { UseShellExecute = false, RedirectStandardOutput = true });
             register.StandardOutput.ReadToEnd();
@@ -58,6 +63,22 @@ namespace Tests.Servers
                 LicenseValidator.license = new License();
                 PluginInfo.plugin = PluginInfo.PC4ZWCAD;
                 Log.LOG_FILE_NAME = PluginInfo.getLOG_FILE_NAME();
+                test(before);
+            }
+            finally
+            {
+                foreach (int pid in Managers().Except(before))
+                    Process.GetProcessById(pid).Kill();
+                Clean(Registry.LocalMachine, "path");
+                Clean(Registry.CurrentUser, "port");
+            }
+        }
+
+        [Fact]
+        public void ActivateIsRefusedByTheManager()
+        {
+            Registered(before =>
+            {
                 int refusals = Refusals();
 
                 var lines = HostRun.Run("obleRa_activate");
@@ -71,14 +92,25 @@ namespace Tests.Servers
                 for (int i = 0; i < 50 && Refusals() == refusals; i++)
                     Thread.Sleep(100);
                 Assert.Equal(refusals + 1, Refusals());
-            }
-            finally
+            });
+        }
+
+        // ZWCAD runs commands and Terminate on its UI thread, which carries WinForms' synchronization
+        // context once a dialog was shown. On a pool thread, as here, Task.Run(..).Wait() runs the
+        // request inline: it must not wait for its own blocked thread (issue 8). The guard turns a
+        // hang into a failure.
+        [Fact]
+        public void LicenceRequestsAfterADialogDoNotHang()
+        {
+            Registered(before =>
             {
-                foreach (int pid in Managers().Except(before))
-                    Process.GetProcessById(pid).Kill();
-                Clean(Registry.LocalMachine, "path");
-                Clean(Registry.CurrentUser, "port");
-            }
+                List<string> lines = null;
+
+                var run = Task.Run(() => lines = HostRun.Run(AppTests.OnForm<FrmAbout>(f => f.Close()), "ObleRa_ABOUT", "obleRa_activate"));
+
+                Assert.True(run.Wait(TimeSpan.FromSeconds(60)), "the licence requests hang");
+                Assert.Contains("Alert: Activate license command was unsuccessful", lines);
+            });
         }
     }
 }
