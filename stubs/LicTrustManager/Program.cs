@@ -1,6 +1,7 @@
 // Stand-in for LicTrustManager, the maker's local licence manager: serves its REST API over HTTPS on [::1] and refuses every licence.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Security;
@@ -56,16 +57,38 @@ namespace LicTrustManager
             var listener = new TcpListener(IPAddress.IPv6Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
-            {
-                key.SetValue("port", port.ToString());
-            }
+            WritePort(port.ToString());
             Say("LicTrustManager listening on https://[::1]:" + port + ApiVersion);
 
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
                 Task.Run(() => Serve(client, certificate));
+            }
+        }
+
+        // Mono keeps a registry key in a folder, and a process that opens the key before its value is written keeps it
+        // empty for good: the key is written under a scratch name and its folder renamed, so that it appears with its port
+        private static void WritePort(string port)
+        {
+            string scratch = RegistryPath + " " + Process.GetCurrentProcess().Id;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(scratch))
+            {
+                key.SetValue("port", port);
+            }
+            string store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono", "registry", "CurrentUser");
+            string from = Path.Combine(store, scratch.Replace('\\', '/').ToLowerInvariant());
+            string to = Path.Combine(store, RegistryPath.Replace('\\', '/').ToLowerInvariant());
+            if (Directory.Exists(from) && !Directory.Exists(to))
+            {
+                Directory.Move(from, to);
+                return;
+            }
+            // Not Mono's layout, or the key is there already: written in place
+            Registry.CurrentUser.DeleteSubKey(scratch, false);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
+            {
+                key.SetValue("port", port);
             }
         }
 
