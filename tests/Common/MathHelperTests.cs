@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using MathNet.Numerics.LinearAlgebra;
 using TELRINEX.Common.Clss;
 using Xunit;
@@ -19,7 +20,7 @@ namespace Tests.Common
         {
             double omega = 10.0.DegreeToRadian(), phi = -20.0.DegreeToRadian(), kappa = 135.0.DegreeToRadian();
             var M = Matrix<double>.Build.Dense(4, 4);
-            MathHelper.setMotionMatrix(1, 2, 3, omega, phi, kappa, M);
+            MathHelper.setMotionMatrix(1, 2, 3, omega, phi, kappa, ref M);
 
             MathHelper.convertR2Angle(M, out var o, out var p, out var k);
             Assert.Equal(10, o.RadianToDegree(), 9);
@@ -51,6 +52,20 @@ namespace Tests.Common
             Assert.Equal(-1, m[0, 1]);
             Assert.Equal(6, m[1, 3]);
             Assert.Throws<IndexOutOfRangeException>(() => "1 0 0".ToMatrix());
+
+            // The decimal point is a dot on a comma-decimal locale too.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0.5, "0.5 0 0 0 0 1 0 0 0 0 1 0 0 0 0 1".ToMatrix()[0, 0]);
+                MathHelper.GetAngleFromMotions("0.5 -0.866 0 0 0.866 0.5 0 0 0 0 1 0 0 0 0 1", out x, out y, out z);
+                Assert.Equal(60, z.RadianToDegree(), 2);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

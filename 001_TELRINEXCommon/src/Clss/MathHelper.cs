@@ -1,5 +1,6 @@
 using MathNet.Numerics.LinearAlgebra;
 using System;
+using System.Globalization;
 
 namespace TELRINEX.Common.Clss
 {
@@ -56,8 +57,8 @@ namespace TELRINEX.Common.Clss
 
         /// <summary>
         /// Expects at least 16 space-separated numbers in row-major order. A double space yields an
-        /// empty token and double.Parse throws. Parsing uses the current culture, so a
-        /// comma-decimal locale reads "0.5" differently.
+        /// empty token and double.Parse throws. Numbers take a dot as decimal point on every
+        /// locale.
         /// </summary>
         public static void GetAngleFromMotions(string motions, out double x, out double y, out double z)
         {
@@ -68,13 +69,13 @@ namespace TELRINEX.Common.Clss
             {
                 for (int j = 0; j < 4; j++)
                 {
-                    R[i, j] = double.Parse(temp[ctr++]);
+                    R[i, j] = double.Parse(temp[ctr++], CultureInfo.InvariantCulture);
                 }
             }
             convertR2Angle(R, out x, out y, out z);          
         }
         /// <summary>
-        /// Same 16-value row-major parse as GetAngleFromMotions, with the same culture and
+        /// Same 16-value row-major parse as GetAngleFromMotions, with the same decimal point and
         /// separator limits, returning a 4x4 matrix.
         /// </summary>
         public static Matrix<double> ToMatrix(this string motions)
@@ -86,7 +87,7 @@ namespace TELRINEX.Common.Clss
             {
                 for (int j = 0; j < 4; j++)
                 {
-                    R[i, j] = double.Parse(temp[ctr++]);
+                    R[i, j] = double.Parse(temp[ctr++], CultureInfo.InvariantCulture);
                 }
             }
             return Matrix<double>.Build.DenseOfArray(R);
@@ -99,7 +100,7 @@ namespace TELRINEX.Common.Clss
         /// <param name="phi"></param>
         /// <param name="kappa"></param>
         /// <param name="R"></param>
-        public static void setRotMatrix(double omega, double phi, double kappa, Matrix<double> R)
+        public static void setRotMatrix(double omega, double phi, double kappa, ref Matrix<double> R)
         {
             if (R.ColumnCount < 3 || R.RowCount < 3)
                 R = Matrix<double>.Build.Dense(3, 3);
@@ -139,13 +140,13 @@ namespace TELRINEX.Common.Clss
         /// <param name="kappa"></param>
         /// <param name="M"></param>
         /// <returns></returns>
-        public static void setMotionMatrix(double x, double y, double z, double omega, double phi, double kappa, Matrix<double> M)
+        public static void setMotionMatrix(double x, double y, double z, double omega, double phi, double kappa, ref Matrix<double> M)
         {
             if (M.ColumnCount < 4 || M.RowCount < 4)
                 M = Matrix<double>.Build.Dense(4, 4, 0.0);
 
             //F matrix
-            setRotMatrix(omega, phi, kappa, M);
+            setRotMatrix(omega, phi, kappa, ref M);
             M[0, 3] = x;
             M[1, 3] = y;
             M[2, 3] = z;

@@ -52,9 +52,9 @@ namespace TELRINEX.Common.Clss
             SettingInfo settingInfo = null;
             if (File.Exists(datFilePath))
             {
-                var info = File.ReadAllText(datFilePath);
                 try
                 {
+                    var info = File.ReadAllText(datFilePath);
                     settingInfo = Serializer.Deserialize<SettingInfo>(info);
                 }
                 catch

@@ -24,6 +24,10 @@ namespace TELRINEX.Common.Interface
         /// event accessors to avoid two monitor loops.
         /// </summary>
         private static bool isRunning = false;
+        /// <summary>
+        /// Numbers the monitor loops; a loop ends once a later Start has begun another.
+        /// </summary>
+        private static int loopCount = 0;
         private static readonly object objectLock = new object();
 
         public static ISynchronizeInvoke SynchronizingObject = null;
@@ -128,17 +132,19 @@ namespace TELRINEX.Common.Interface
             GetInterfaceSetting();
 
             // Removes any file left from before so a stale pick is not delivered as new.
-            File.Delete(InterfacePath);
+            if (File.Exists(InterfacePath))
+                File.Delete(InterfacePath);
 
             Log.WriteAsync(string.Format("Start Interface Path={0}", InterfacePath));
             // The loop runs on a pool thread; handlers are marshalled through SynchronizingObject
             // when one is set.
-            Task.Factory.StartNew(() => MonitorInterfaceFile());
+            int loop = ++loopCount;
+            Task.Factory.StartNew(() => MonitorInterfaceFile(loop));
         }
 
-        static void MonitorInterfaceFile()
+        static void MonitorInterfaceFile(int loop)
         {
-            while (isRunning)
+            while (isRunning && loop == loopCount)
             {
                 Thread.Sleep(DELAY);
                 GetInterfaceSetting();
