@@ -14,8 +14,8 @@ namespace PCViews
     public partial class FrmBaseModelLinesCreation : FrmBase
     {
         /// <summary>
-        /// Callers set this before the form is shown. ThreePoint makes the first three picks define
-        /// a plane; any other value builds lines straight from the picked points.
+        /// Callers set this before the form is shown. ThreePoint makes each three picks define a
+        /// plane; any other value builds lines straight from the picked points.
         /// </summary>
         public FrmBasePlaneSelection.PlaneMode PlaneMode;
         private string datFilePath = string.Empty;
@@ -53,6 +53,9 @@ namespace PCViews
             //데이타 로드
             datFilePath = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Resources\\~data6.dat");
 
+            //Line Type Source initializing
+            LoadLineTypes(cbLineType);
+
             // The file holds two lines: the chain flag as a bool, then the line-type text. Missing
             // lines or an unparsable flag throw here and are only reported, so the defaults stay
             // in place.
@@ -81,9 +84,6 @@ namespace PCViews
             {
                 DlgPopup.ShowPopup(DlgPopup.ICON_ERROR, GetString("DATALOADINGERROR") + "\n" + ex.Message, General.CLOSE_TIMER_TICK);
             }
-
-            //Line Type Source initializing
-            LoadLineTypes(cbLineType);
         }
 
         /// <summary>
@@ -105,8 +105,8 @@ namespace PCViews
 
             if (PlaneMode == FrmBasePlaneSelection.PlaneMode.ThreePoint)
             {
-                // In three-point mode only the third pick creates a line, and it passes all three
-                // points.
+                // In three-point mode only every third pick creates lines, and it passes those three
+                // points. The list is then cleared, so the next pick starts a new plane.
                 if (linePoints.Count == 1)
                 {
                     rtbCommands.Text = "(1) " + GetString("SUCCESS_PICKPOINT") + "\n";
@@ -132,6 +132,7 @@ namespace PCViews
                     // 모델라인 생성
                     ModelLineCreatetion(linePoints);
                     gbOptions.Enabled = true;
+                    linePoints.Clear();
                 }
                 // Moves the caret to the end so the newest message stays in view.
                 rtbCommands.Select(rtbCommands.Text.Length - 1, 0);

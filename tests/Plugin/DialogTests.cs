@@ -98,6 +98,19 @@ namespace Tests.Plugin
             Assert.Equal("True", File.ReadAllLines(LinesOptions)[0]);
         }
 
+        // The chain flag and the line type saved by an earlier run are restored, and stay saved.
+        [Fact]
+        public void SavedLineOptionsAreRestored()
+        {
+            File.WriteAllLines(LinesOptions, new[] { "True", "Continuous-Solid line" });
+            string shown = null;
+            onDialog.Enqueue(f => { shown = Field<CheckBox>(f, "cbxChain").Checked + " " + Field<ComboBox>(f, "cbLineType").Text; f.Close(); });
+            HostRun.RunLicensed("ObleRa_CREATE_MODELLINE");
+
+            Assert.Equal("True Continuous-Solid line", shown);
+            Assert.Equal(new[] { "True", "Continuous-Solid line" }, File.ReadAllLines(LinesOptions));
+        }
+
         // Onto a face: the picked 3DFACE's plane takes every point along its normal. A cancelled
         // face pick or plane dialog ends the command before the line dialog.
         [Fact]
@@ -116,16 +129,17 @@ namespace Tests.Plugin
             Assert.Equal(3, lines.Count(l => l == "Dialog: PlaneSelection"));
         }
 
-        // By three points: the three picks get markers and are joined as a triangle.
+        // By three points: each three picks get markers and are joined as a triangle.
         [Fact]
         public void ThreePointsGetMarkersAndATriangle()
         {
             onDialog.Enqueue(f => { Field<RadioButton>(f, "rbtn3Points").Checked = true; Field<Button>(f, "btnOK").PerformClick(); });
-            onDialog.Enqueue(f => { Viewer.Pick("0 0 0", "4 0 0", "0 3 1")(); f.Close(); });
+            onDialog.Enqueue(f => { Viewer.Pick("0 0 0", "4 0 0", "0 3 1", "1 1 1", "2 1 1", "1 2 1")(); f.Close(); });
             var lines = HostRun.RunLicensed("ObleRa_CREATE_MODELLINE_PROJECTION");
 
-            Assert.Equal(new[] { "at (0,0,0)", "at (4,0,0)", "at (0,3,1)" }, Added(lines, "POINT").Select(l => l.Substring(0, l.IndexOf(", layer"))));
-            Assert.Equal(new[] { "(0,0,0) to (4,0,0)", "(4,0,0) to (0,3,1)", "(0,3,1) to (0,0,0)" },
+            Assert.Equal(new[] { "at (0,0,0)", "at (4,0,0)", "at (0,3,1)", "at (1,1,1)", "at (2,1,1)", "at (1,2,1)" },
+                Added(lines, "POINT").Select(l => l.Substring(0, l.IndexOf(", layer"))));
+            Assert.Equal(new[] { "(0,0,0) to (4,0,0)", "(4,0,0) to (0,3,1)", "(0,3,1) to (0,0,0)", "(1,1,1) to (2,1,1)", "(2,1,1) to (1,2,1)", "(1,2,1) to (1,1,1)" },
                 Added(lines, "LINE").Select(l => l.Substring(0, l.IndexOf(", layer"))));
         }
     }
