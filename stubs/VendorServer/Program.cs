@@ -1,9 +1,12 @@
-// Stand-in for the vendor's web server: serves packages.xml (update check) and takes statistics uploads, as an HTTP proxy on 127.0.0.1 sees them.
+// Stand-in for the vendor's web server: serves packages.xml (update check) and takes statistics uploads, as an HTTP proxy on 127.0.0.1 sees them (https ones through a CONNECT tunnel).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -11,13 +14,16 @@ namespace VendorServer
 {
     static class Program
     {
-        // Both kept beside the exe
+        // All kept beside the exe
         private const string PackagesFile = "packages.xml";
         private const string UploadFolder = "uploaded";
+        private const string CertificateFile = "VendorServer.pfx";
+        private const string CertificatePassword = "VendorServer";
 
         private static string folder;
+        private static X509Certificate2 certificate;
 
-        // Usage: VendorServer.exe <port>; a run then sets http_proxy=http://127.0.0.1:<port>
+        // Usage: VendorServer.exe <port>; a run then sets http_proxy and https_proxy=http://127.0.0.1:<port>
         static int Main(string[] args)
         {
             int port;
@@ -27,6 +33,7 @@ namespace VendorServer
                 return 2;
             }
             folder = AppDomain.CurrentDomain.BaseDirectory;
+            certificate = new X509Certificate2(Path.Combine(folder, CertificateFile), CertificatePassword);
 
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
@@ -42,10 +49,16 @@ namespace VendorServer
         // One request per connection: read it, answer it, close
         private static void Serve(TcpClient client)
         {
+            using (client)
+                Serve(client.GetStream(), "");
+        }
+
+        // A CONNECT is answered, then the request in its tunnel is served over TLS; that request's line starts with "CONNECT host:443 "
+        private static void Serve(Stream stream, string tunnel)
+        {
             try
             {
-                using (client)
-                using (NetworkStream stream = client.GetStream())
+                using (stream)
                 {
                     // A proxied request names the absolute URL: "GET http://host/path HTTP/1.1"
                     string[] requestLine = (ReadLine(stream) ?? "").Split(' ');
@@ -75,6 +88,14 @@ namespace VendorServer
                     Uri url;
                     string path = Uri.TryCreate(target, UriKind.Absolute, out url) ? url.AbsolutePath : target;
                     string name = path.Substring(path.LastIndexOf('/') + 1);
+                    if (method == "CONNECT")
+                    {
+                        Write(stream, "HTTP/1.1 200 Connection established\r\n\r\n");
+                        var ssl = new SslStream(stream);
+                        ssl.AuthenticateAsServer(certificate, false, SslProtocols.Tls12, false);
+                        Serve(ssl, "CONNECT " + target + " ");
+                        return;
+                    }
 
                     int status = 404;
                     byte[] content = new byte[0];
@@ -100,7 +121,7 @@ namespace VendorServer
                         }
                     }
 
-                    Console.WriteLine(method + " " + target + " -> " + status);
+                    Console.WriteLine(tunnel + method + " " + target + " -> " + status);
                     Write(stream, "HTTP/1.1 " + status + " " + (status == 200 ? "OK" : status == 400 ? "Bad Request" : "Not Found") + "\r\n" +
                                   "Content-Type: " + type + "\r\n" +
                                   "Content-Length: " + content.Length + "\r\n" +

@@ -15,10 +15,10 @@ namespace Tests.Servers
         readonly Process process;
         readonly IWebProxy proxyBefore = WebRequest.DefaultWebProxy;
 
-        // VendorServer on a free port on 127.0.0.1, made the proxy of this process as http_proxy would
+        // VendorServer on a free port on 127.0.0.1, made the proxy of this process as http_proxy and https_proxy would
         public static StandIn VendorServer()
         {
-            return new StandIn("VendorServer.exe", "packages.xml");
+            return new StandIn("VendorServer.exe", "packages.xml", "VendorServer.pfx");
         }
 
         StandIn(string exe, params string[] files)
@@ -36,6 +36,7 @@ namespace Tests.Servers
             { UseShellExecute = false, RedirectStandardOutput = true });
             process.StandardOutput.ReadLine(); // "listening on ..."
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+            Environment.SetEnvironmentVariable("https_proxy", "http://127.0.0.1:" + port);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
         }
 
@@ -56,6 +57,7 @@ namespace Tests.Servers
         {
             WebRequest.DefaultWebProxy = proxyBefore;
             Environment.SetEnvironmentVariable("http_proxy", null);
+            Environment.SetEnvironmentVariable("https_proxy", null);
             process.Kill();
             process.WaitForExit();
             Directory.Delete(Folder, true);

@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using TELRINEX.Common.Clss;
 using TELRINEX.Common.Packages;
@@ -114,7 +115,15 @@ namespace Tests.Servers
             {
                 using (var server = StandIn.VendorServer())
                 {
-                    StatisticsHelper.Upload2Server();
+                    // Sent over TLS through the proxy: the stand-in's certificate is trusted in this process only, as a root
+                    // added to Mono's TLS defaults (Mono's HttpClient ignores ServicePointManager's callback)
+                    var defaults = Type.GetType("Mono.Security.Interface.MonoTlsSettings, Mono.Security").GetProperty("DefaultSettings").GetValue(null);
+                    var anchors = defaults.GetType().GetProperty("TrustAnchors");
+                    var anchorsBefore = anchors.GetValue(defaults);
+                    anchors.SetValue(defaults, new X509CertificateCollection { new X509Certificate2(Path.Combine(server.Folder, "VendorServer.pfx"), "VendorServer") });
+                    try { StatisticsHelper.Upload2Server(); }
+                    finally { anchors.SetValue(defaults, anchorsBefore); }
+                    Assert.True(server.WaitFor("CONNECT update.example:443 POST"));
 
                     string stored = Path.Combine(server.Folder, "uploaded", Path.GetFileNameWithoutExtension(last) + ".zip");
                     using (var zip = ZipFile.OpenRead(stored))

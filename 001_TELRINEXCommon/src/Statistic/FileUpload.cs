@@ -14,7 +14,7 @@ namespace TELRINEX.Common.Statistic
         /// <summary>
         /// 上传文件地址
         /// </summary>
-        const String UPLOAD_URL = "http://update.example/reports/RevitStatisticFileUpload.php";
+        const String UPLOAD_URL = "https://update.example/reports/RevitStatisticFileUpload.php";
 
         /// <summary>
         /// Upload file's statistics to release server
