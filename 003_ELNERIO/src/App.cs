@@ -65,9 +65,9 @@ namespace ELNERIO
             bool contains = false;
             string assemblyFileName = "";
             // The lambda records each candidate as it tests it, so when Any stops at a match the
-            // variable holds the matching file; a shorter file name contained in the requested
-            // name also counts as a match.
-            contains = result.Any(file => { assemblyFileName = file; return dllInfo.Contains(Path.GetFileNameWithoutExtension(file)); });
+            // variable holds the matching file; the file name must be the requested assembly's
+            // name.
+            contains = result.Any(file => { assemblyFileName = file; return new AssemblyName(dllInfo).Name.Equals(Path.GetFileNameWithoutExtension(file), StringComparison.OrdinalIgnoreCase); });
             if (contains)
             {
                 return Assembly.LoadFrom(assemblyFileName);

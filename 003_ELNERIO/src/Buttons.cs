@@ -215,10 +215,8 @@ namespace ELNERIO
                     if (!lispCommand.Contains(PCResources.Resx.GetString("PC_Surface", "")))
                     {
                         // Buttons show the name without its first three characters when it
-                        // contains "PC_". For example, "PC_CUT" is shown as "CUT". The Remove
-                        // always drops the first three characters, even when "PC_" appears later
-                        // in the name.
-                        string cmdShortText = lispCommand.Contains("PC_") ? lispCommand.Remove(0, 3) : lispCommand;
+                        // starts with "PC_". For example, "PC_CUT" is shown as "CUT".
+                        string cmdShortText = lispCommand.StartsWith("PC_") ? lispCommand.Remove(0, 3) : lispCommand;
                         string cmdName = lispCommand;
                         // Only the flatten command is sent without its "PC_" prefix. Every other
                         // command is sent with its full LISP name.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using ELNERIO.Clss;
 using TELRINEX;
@@ -32,6 +33,13 @@ namespace Tests.Host
             Assert.Contains("Command: obleRa_set_z", lines);
             Assert.DoesNotContain(lines, l => l.Contains("License is not valid") || l.StartsWith("Exception in command"));
             Assert.False(LicenseValidator.IsValid);
+
+            // An assembly the runtime can't find is taken from the plug-in's folder only under its
+            // own name, not from a file whose name begins the requested one.
+            var resolve = typeof(ELNERIO.App).GetMethod("MyResolveEventHandler", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<string, object> resolved = name => resolve.Invoke(new ELNERIO.App(), new object[] { null, new ResolveEventArgs(name + ", Version=4.0.0.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51") });
+            Assert.Null(resolved("System.Reflection.MetadataLoadContext"));
+            Assert.Equal("System.Reflection.Metadata", ((Assembly)resolved("System.Reflection.Metadata")).GetName().Name);
         }
 
         // ObleRa points are "x y z" in metres, read with the invariant culture whatever the

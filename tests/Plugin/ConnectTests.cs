@@ -121,15 +121,25 @@ namespace Tests.Plugin
             Assert.Equal(3, lines.FindAll(l => l.StartsWith("Enter Z coordinate:")).Count);
         }
 
-        // A running -MTEXT takes the Z rounded to 4 places; BOX takes corner, corner, height.
+        // A running -MTEXT takes the Z rounded to 4 places; BOX takes corner, corner, height, with
+        // a decimal point on a comma-decimal culture too.
         [Fact]
         public void MTextAndBoxTakeTheirParts()
         {
-            var lines = HostRun.RunLicensed("ObleRa_CONNECT_OBLERA", "-MTEXT", Viewer.Pick("1 2 12.345678"),
-                "BOX", Viewer.Pick("1 2 3", "4 5 6", "7 8 9"), "");
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var lines = HostRun.RunLicensed("ObleRa_CONNECT_OBLERA", "-MTEXT", Viewer.Pick("1 2 12.00004"),
+                    "BOX", Viewer.Pick("1.5 2 3", "4 5.5 6", "7 8 9.25"), "");
 
-            Assert.Contains("-MTEXT: 12.3457", lines);
-            Assert.Equal(new[] { "BOX: 1,2", "BOX: 4,5", "BOX: 9" }, lines.FindAll(l => l.StartsWith("BOX: ") && l.Length > 5));
+                Assert.Contains("-MTEXT: 12", lines);
+                Assert.Equal(new[] { "BOX: 1.5,2", "BOX: 4,5.5", "BOX: 9.25" }, lines.FindAll(l => l.StartsWith("BOX: ") && l.Length > 5));
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
         }
     }
 }

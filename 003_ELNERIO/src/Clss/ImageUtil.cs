@@ -16,6 +16,7 @@ namespace ELNERIO.Clss
             var doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             var db = doc.Database;
 
+            using (doc.LockDocument())
             using (var tr = db.TransactionManager.StartTransaction())
             {
                 // Get the dictionary with the images
@@ -47,9 +48,6 @@ namespace ELNERIO.Clss
                                 {
                                     img.UpgradeOpen();
                                     img.Erase();
-                                    // Only the first image using this definition is erased;
-                                    // further images that use it are left in place.
-                                    break;
                                 }
                             }
 

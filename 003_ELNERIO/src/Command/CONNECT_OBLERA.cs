@@ -7,6 +7,7 @@ namespace ELNERIO.Command
     using TELRINEX.Common.Interface;
     using TELRINEX.Common.Logs;
     using System;
+    using System.Globalization;
     using System.Linq;
     using System.Windows.Forms;
     using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
@@ -309,16 +310,16 @@ namespace ELNERIO.Command
 
             if (count == 1)
             {
-                BCADCommandUtil.SendCommand(vPoint.X + "," + vPoint.Y + " ");
+                BCADCommandUtil.SendCommand(vPoint.X.ToString(CultureInfo.InvariantCulture) + "," + vPoint.Y.ToString(CultureInfo.InvariantCulture) + " ");
             }
             else
             if (count == 2)
             {
-                BCADCommandUtil.SendCommand(vPoint.X + "," + vPoint.Y + " ");
+                BCADCommandUtil.SendCommand(vPoint.X.ToString(CultureInfo.InvariantCulture) + "," + vPoint.Y.ToString(CultureInfo.InvariantCulture) + " ");
             }
             else
             {
-                BCADCommandUtil.SendCommand(vPoint.Z + " ");
+                BCADCommandUtil.SendCommand(vPoint.Z.ToString(CultureInfo.InvariantCulture) + " ");
                 count = 0;
             }
         }

@@ -93,9 +93,9 @@ namespace ELNERIO.Views
 
             bool returnvalue = false;
             returnvalue = UtilsBricsCAD.CreateMarker(lstPoints);
-            returnvalue = !LineUtil.CreateLine(pntA, pntB).IsNull;
-            returnvalue = !LineUtil.CreateLine(pntB, pntP).IsNull;
-            returnvalue = !LineUtil.CreateLine(pntP, pntA).IsNull;
+            returnvalue &= !LineUtil.CreateLine(pntA, pntB).IsNull;
+            returnvalue &= !LineUtil.CreateLine(pntB, pntP).IsNull;
+            returnvalue &= !LineUtil.CreateLine(pntP, pntA).IsNull;
 
             return returnvalue;
         }

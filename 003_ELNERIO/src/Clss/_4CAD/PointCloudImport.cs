@@ -27,9 +27,9 @@ namespace ELNERIO.Clss._4CAD
 				if (IsPointCloudTypeSupported(type))
 				{
 					var unit = cadUnit;
-					// Double quotes in the path are escaped so the Lisp string argument stays
-					// intact, and the trailing space submits the command.
-					var cmd = "(PC:LoadPCloud \"" + p.Replace("\"", "\\\"") + "\" \"" + unit + "\" \"\") ";
+					// Backslashes and double quotes in the path are escaped so the Lisp string
+					// argument stays intact, and the trailing space submits the command.
+					var cmd = "(PC:LoadPCloud \"" + p.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\" \"" + unit + "\" \"\") ";
 					BCADCommandUtil.SendCommand(cmd, "");
 
 					UtilsBricsCAD.BringViewForward();
@@ -67,7 +67,7 @@ namespace ELNERIO.Clss._4CAD
 					unit = "F";
 					break;
 				case "yard":
-					unit = "E";
+					unit = "Y";
 					break;
 				default:
 					unit = "Y";

@@ -24,12 +24,12 @@ namespace ELNERIO.Clss._4CAD
         static bool isSection;
         private static bool GetType(LSEElement element)
         {
-            // The third space-separated token of each control point is compared, so every point
-            // string must hold at least three tokens and the list must have at least four points.
-            var p0 = element.Geometry.Controls.Point3d[0].Value.Split(' ')[2];
-            var p1 = element.Geometry.Controls.Point3d[1].Value.Split(' ')[2];
-            var p2 = element.Geometry.Controls.Point3d[2].Value.Split(' ')[2];
-            var p3 = element.Geometry.Controls.Point3d[3].Value.Split(' ')[2];
+            // The third space-separated token of each of +X, -X, +Y, -Y is compared (as Import
+            // reads them), so every point string must hold at least three tokens.
+            var p0 = (InterfaceListener.LSE_VERSION > 3.3m ? element.Geometry.Controls.Point3d[0].Value : element.Geometry.PX.Value).Split(' ')[2];
+            var p1 = (InterfaceListener.LSE_VERSION > 3.3m ? element.Geometry.Controls.Point3d[1].Value : element.Geometry.NX.Value).Split(' ')[2];
+            var p2 = (InterfaceListener.LSE_VERSION > 3.3m ? element.Geometry.Controls.Point3d[2].Value : element.Geometry.PY.Value).Split(' ')[2];
+            var p3 = (InterfaceListener.LSE_VERSION > 3.3m ? element.Geometry.Controls.Point3d[3].Value : element.Geometry.NY.Value).Split(' ')[2];
             // The points are compared as raw text, not as numbers. If point 0 differs from point
             // 1, or point 2 from point 3, in that token, the element counts as a section.
             // Otherwise it is treated as a plan layout.
@@ -72,12 +72,13 @@ namespace ELNERIO.Clss._4CAD
             var filePath = Path.GetFullPath(InterfaceListener.LSE_VERSION > 3.3m ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value);
             var dirName = Path.GetDirectoryName(filePath);
             var imageFileName = Path.GetFileNameWithoutExtension(filePath);
+            // isSection chooses the UCS below, on both paths.
+            isSection = GetType(element);
 
             //if there is a layout dwg
             if (FrmSettings.ImpAsDwg)
             {
                 var doc = Application.DocumentManager.MdiActiveDocument;
-                doc.LockDocument();
                 var db = doc.Database;
                 // The layout drawing is looked up beside the descriptor as "<descriptor
                 // name>_layout.dwg". DettachDWG matches xrefs by this same "_layout" suffix.
@@ -90,13 +91,11 @@ namespace ELNERIO.Clss._4CAD
                 // Each component is (positive distance - negative distance) / 2. For example, if
                 // +Y is 10 from midp and -Y is 4, the insertion Y is (10 - 4) / 2 = 3.
                 var psdim = (psxdim + ps2dim) / 2;
-                db.XrefAttachAndInsert(dirName, new Point3d(psdim.X, psdim.Y, psdim.Z), imageFileName);
+                using (doc.LockDocument())
+                    db.XrefAttachAndInsert(dirName, new Point3d(psdim.X, psdim.Y, psdim.Z), imageFileName);
             }
             else
             {
-                // isSection is stored in a static field and is set only on this image path. The
-                // UCS choice below uses whatever value the field holds at that time.
-                isSection = GetType(element);
                 var db = HostApplicationServices.WorkingDatabase;
                 var namedViewName = $"{element.name}_View";
                 // If the named view already exists, the code only switches to it and returns. It
@@ -333,6 +332,7 @@ namespace ELNERIO.Clss._4CAD
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database acCurDb = doc.Database;
             // Start a transaction
+            using (doc.LockDocument())
             using (Transaction acTrans = acCurDb.TransactionManager.StartTransaction())
             {
                 // Open the UCS table for read
@@ -403,7 +403,7 @@ namespace ELNERIO.Clss._4CAD
 
                 var doc = Application.DocumentManager.MdiActiveDocument;
                 var db = doc.Database;
-                doc.LockDocument();
+                using (doc.LockDocument())
                 using (Transaction trans = db.TransactionManager.StartTransaction())
                 {
                     // The image dictionary may not exist in a new drawing, so it is created on
@@ -536,8 +536,8 @@ namespace ELNERIO.Clss._4CAD
         internal static void DettachDWG(LSEElement element)
         {
             var doc = Application.DocumentManager.MdiActiveDocument;
-            doc.LockDocument();
             var db = doc.Database;
+            using (doc.LockDocument())
             using (Transaction trans = db.TransactionManager.StartTransaction())
             {
                 // The xrefs are resolved first so their statuses are current. Only resolved xrefs
@@ -552,9 +552,9 @@ namespace ELNERIO.Clss._4CAD
                     if (xrNode.XrefStatus == ZwSoft.ZwCAD.DatabaseServices.XrefStatus.Resolved)
                     {
                         BlockTableRecord btr = trans.GetObject(xrNode.BlockTableRecordId, OpenMode.ForRead) as BlockTableRecord;
-                        // This name always comes from References.FilePath[0], whatever the format
-                        // version. It must match the "_layout" name that Import builds.
-                        string exportingName = Path.GetFileNameWithoutExtension(element.Process.References.FilePath[0].Value) + "_layout";
+                        // The name comes from the descriptor path with Import's version switch. It
+                        // must match the "_layout" name that Import builds.
+                        string exportingName = Path.GetFileNameWithoutExtension(InterfaceListener.LSE_VERSION > 3.3m ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value) + "_layout";
                         string usingName = Path.GetFileNameWithoutExtension(xrNode.Database.Filename);
                         if (usingName == exportingName)
                         {

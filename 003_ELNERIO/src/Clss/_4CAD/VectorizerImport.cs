@@ -19,7 +19,7 @@ namespace ELNERIO.Clss._4CAD
     {
         /// <summary>
         /// Starts at 0 and grows by one per created layer, so each new layer gets the next colour
-        /// index for the life of the process.
+        /// index (1 to 255, then again from 1) for the life of the process.
         /// </summary>
         private static short _colorIndex; // Always initializes to 0
 
@@ -53,11 +53,10 @@ namespace ELNERIO.Clss._4CAD
 
                         Document doc = Application.DocumentManager.MdiActiveDocument;
                         Database db = doc.Database;
-                        // The lock handle is never disposed, so the lock is held past this call.
-                        doc.LockDocument();
 
                         // One transaction per segment, so a failure on one segment leaves the
                         // earlier segments committed.
+                        using (doc.LockDocument())
                         using (Transaction tr = db.TransactionManager.StartTransaction())
                         {
                             // Register application name (required for XData)
@@ -112,13 +111,13 @@ namespace ELNERIO.Clss._4CAD
         internal static void Delete(LSEElement element)
         {
             Document doc = Application.DocumentManager.MdiActiveDocument;
-            doc.LockDocument();
 
             Database db = doc.Database;
 
             // Deletion works by layer name, so it removes whatever sits on the layer, not only
-            // lines tagged with this element's uuid.
-            LayerDelete(db, element.name);
+            // lines tagged with this element's uuid. The outcome is written to the command line.
+            using (doc.LockDocument())
+                doc.Editor.WriteMessage("\n" + LayerDelete(db, element.name));
         }
 
         /// <summary>
@@ -194,7 +193,7 @@ namespace ELNERIO.Clss._4CAD
                 }
                 catch (System.Exception ex)
                 {
-                    // Errors are returned as text rather than thrown; the caller Delete ignores
+                    // Errors are returned as text rather than thrown; the caller Delete writes
                     // the returned string.
                     return $"Error: {ex.Message}";
                 }
@@ -209,11 +208,11 @@ namespace ELNERIO.Clss._4CAD
             try
             {
                 Document doc = Application.DocumentManager.MdiActiveDocument;
-                doc.LockDocument();
 
                 Database db = doc.Database;
                 Editor ed = doc.Editor;
 
+                using (doc.LockDocument())
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     // Open the Layer table for read
@@ -224,9 +223,10 @@ namespace ELNERIO.Clss._4CAD
                     // Check if the layer already exists
                     if (lt.Has(curLayerName))
                     {
-                        // An existing layer is left as it is and is not made current, so the
-                        // imported lines go on whatever layer is current.
+                        // An existing layer is left as it is and made current, so the imported
+                        // lines go on it.
                         ed.WriteMessage("\nA layer with this name already exists.");
+                        db.Clayer = lt[curLayerName];
                     }
                     else
                     {
@@ -234,7 +234,7 @@ namespace ELNERIO.Clss._4CAD
                         LayerTableRecord ltr = new LayerTableRecord
                         {
                             Name = curLayerName,
-                            Color = Color.FromColorIndex(ColorMethod.ByColor, _colorIndex++)
+                            Color = Color.FromColorIndex(ColorMethod.ByColor, (short)(_colorIndex++ % 255 + 1))
                         };
 
                         // Add layer to the table

@@ -21,9 +21,8 @@ namespace TELRINEX.Views
         public ObleRaBrowser()
         {
             this.InitializeComponent();
-            obleRaItems = new ObleRaItems();
-            // One shared list backs every instance of this panel; a new instance replaces it, so
-            // earlier instances keep showing their own stale list.
+            obleRaItems = obleRaItems ?? new ObleRaItems();
+            // One shared list backs every instance of this panel; a new instance shows it too.
             this.tvPoinCab.ItemsSource = obleRaItems;
 
             // The handler is never detached, so each instance created keeps receiving elements for
