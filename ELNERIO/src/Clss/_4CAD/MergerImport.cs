@@ -23,12 +23,12 @@ namespace ELNERIO.Clss._4CAD
     {
       // From LSE versions above 3.3 the file path is the first reference; older versions carry it
       // on the process itself.
-      var paths = Path.GetFullPath(InterfaceListener.LSE_VERSION > 3.3M ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value);
-      var name = Path.GetFileName(paths);
+      var path = Path.GetFullPath(InterfaceListener.LSE_VERSION > 3.3M ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value);
+      var name = Path.GetFileName(path);
 
-      if (!File.Exists(paths))
+      if (!File.Exists(path))
       {
-        MessageBox.Show(paths + " does not exist.");
+        MessageBox.Show(path + " does not exist.");
         return;
       }
 
@@ -49,24 +49,24 @@ namespace ELNERIO.Clss._4CAD
             if (dictId.IsNull)
               dictId = RasterImageDef.CreateImageDictionary(db);
 
-            var raster = tr.GetObject(dictId, OpenMode.ForRead) as DBDictionary;
+            var imageDict = tr.GetObject(dictId, OpenMode.ForRead) as DBDictionary;
 
             // The image dictionary is keyed by file name, so a file already defined is not
             // inserted a second time. Returning here leaves the transaction uncommitted.
-            if (raster.Contains(name))
+            if (imageDict.Contains(name))
             {
               return;
             }
 
             var rid = new RasterImageDef
             {
-              SourceFileName = paths
+              SourceFileName = path
             };
 
             // The dictionary was opened for read and must be upgraded before SetAt can add the new
             // definition.
-            raster.UpgradeOpen();
-            var rasterDefId = raster.SetAt(name, rid);
+            imageDict.UpgradeOpen();
+            var rasterDefId = imageDict.SetAt(name, rid);
             rid.Load();
             tr.AddNewlyCreatedDBObject(rid, true);
             img = rid;
@@ -114,13 +114,13 @@ namespace ELNERIO.Clss._4CAD
               ri.ImageDefId = rasterDefId;
 
               //VECTOR CALC
-              var pt_uv = pt2 - pt1;//width;
-              var pt_v1 = pt - pt1;//height;
-              var pt_v2 = new Point3d(pt1.X, pt1.Y, pt1.Z);
+              var width = pt2 - pt1;
+              var height = pt - pt1;
+              var insertionPoint = new Point3d(pt1.X, pt1.Y, pt1.Z);
 
               //One way to calculate the coordinate system
-              Log.WriteAsync("#InsPt:" + pt_v2 + ",width:" + pt_uv + ",height:" + pt_v1);
-              var coordinateSystem3d = new CoordinateSystem3d(pt_v2, pt_uv, pt_v1);
+              Log.WriteAsync("#InsPt:" + insertionPoint + ",width:" + width + ",height:" + height);
+              var coordinateSystem3d = new CoordinateSystem3d(insertionPoint, width, height);
               ri.Orientation = coordinateSystem3d;
               btr.AppendEntity(ri);
               tr.AddNewlyCreatedDBObject(ri, true);
@@ -149,20 +149,18 @@ namespace ELNERIO.Clss._4CAD
 
     internal static void Delete(LSEElement element)
     {
-      var p = Path.GetFullPath(InterfaceListener.LSE_VERSION > 3.3M ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value);
+      var path = Path.GetFullPath(InterfaceListener.LSE_VERSION > 3.3M ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value);
       
-      if (!File.Exists(p))
+      if (!File.Exists(path))
       {
-        MessageBox.Show(p + " does not exist.");
+        MessageBox.Show(path + " does not exist.");
         return;
       }
 
       try
       {
         // ImageUtil.Delete takes a sequence of paths, so the single path is wrapped in one.
-        var paths = new[] {p};
-        var r = paths.Select(t => t);
-        ImageUtil.Delete(r);
+        ImageUtil.Delete(new[] { path });
       }
       catch (Exception exception)
       {

@@ -20,16 +20,15 @@ namespace ELNERIO.Clss._4CAD
 					cadUnit = GetCADUnit(element.Export.unit);
 				}
 
-				var p = InterfaceListener.LSE_VERSION > 3.3M ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value;
+				var filePath = InterfaceListener.LSE_VERSION > 3.3M ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value;
 				// The extension is the text after the last dot; a path without any dot yields the
 				// whole path.
-				var type = p.Split('.').Last();
+				var type = filePath.Split('.').Last();
 				if (IsPointCloudTypeSupported(type))
 				{
-					var unit = cadUnit;
 					// Backslashes and double quotes in the path are escaped so the Lisp string
 					// argument stays intact, and the trailing space submits the command.
-					var cmd = "(PC:LoadPCloud \"" + p.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\" \"" + unit + "\" \"\") ";
+					var cmd = "(PC:LoadPCloud \"" + filePath.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\" \"" + cadUnit + "\" \"\") ";
 					BCADCommandUtil.SendCommand(cmd, "");
 
 					UtilsBricsCAD.BringViewForward();

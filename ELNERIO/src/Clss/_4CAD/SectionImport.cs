@@ -22,7 +22,7 @@ namespace ELNERIO.Clss._4CAD
     static class SectionImport
     {
         static bool isSection;
-        private static bool GetType(LSEElement element)
+        private static bool IsSection(LSEElement element)
         {
             // The third space-separated token of each of +X, -X, +Y, -Y is compared (as Import
             // reads them), so every point string must hold at least three tokens.
@@ -40,40 +40,40 @@ namespace ELNERIO.Clss._4CAD
 
         internal static void Import(LSEElement element)
         {
-            string p4, p2, p1, p3, p41, p5;
+            string px, nx, py, ny, pz, nz;
             // Above 3.3 the six extents come from the Controls list in the order +X, -X, +Y, -Y,
             // +Z, -Z. Older exports hold them in named fields, so the list must keep that order.
             if (InterfaceListener.LSE_VERSION > 3.3m)
             {
-                p4 = element.Geometry.Controls.Point3d[0].Value;
-                p2 = element.Geometry.Controls.Point3d[1].Value;
-                p1 = element.Geometry.Controls.Point3d[2].Value;
-                p3 = element.Geometry.Controls.Point3d[3].Value;
-                p41 = element.Geometry.Controls.Point3d[4].Value;
-                p5 = element.Geometry.Controls.Point3d[5].Value;
+                px = element.Geometry.Controls.Point3d[0].Value;
+                nx = element.Geometry.Controls.Point3d[1].Value;
+                py = element.Geometry.Controls.Point3d[2].Value;
+                ny = element.Geometry.Controls.Point3d[3].Value;
+                pz = element.Geometry.Controls.Point3d[4].Value;
+                nz = element.Geometry.Controls.Point3d[5].Value;
             }
             else
             {
-                p4 = element.Geometry.PX.Value;
-                p2 = element.Geometry.NX.Value;
-                p1 = element.Geometry.PY.Value;
-                p3 = element.Geometry.NY.Value;
-                p41 = element.Geometry.PZ.Value;
-                p5 = element.Geometry.NZ.Value;
+                px = element.Geometry.PX.Value;
+                nx = element.Geometry.NX.Value;
+                py = element.Geometry.PY.Value;
+                ny = element.Geometry.NY.Value;
+                pz = element.Geometry.PZ.Value;
+                nz = element.Geometry.NZ.Value;
             }
-            var ptpx = PointUtil.StringToXYZPoint(p4, true);
-            var ptnx = PointUtil.StringToXYZPoint(p2, true);
-            var ptpy = PointUtil.StringToXYZPoint(p1, true);
-            var ptny = PointUtil.StringToXYZPoint(p3, true);
-            var ptpz = PointUtil.StringToXYZPoint(p41, true);
-            var ptnz = PointUtil.StringToXYZPoint(p5, true);
+            var ptpx = PointUtil.StringToXYZPoint(px, true);
+            var ptnx = PointUtil.StringToXYZPoint(nx, true);
+            var ptpy = PointUtil.StringToXYZPoint(py, true);
+            var ptny = PointUtil.StringToXYZPoint(ny, true);
+            var ptpz = PointUtil.StringToXYZPoint(pz, true);
+            var ptnz = PointUtil.StringToXYZPoint(nz, true);
             // This version switch must agree with the one in UCSforSection, UCSforLayout,
             // InsertImages and Delete, because they all read the same descriptor file.
             var filePath = Path.GetFullPath(InterfaceListener.LSE_VERSION > 3.3m ? element.Process.References.FilePath[0].Value : element.Process.FilePath.Value);
             var dirName = Path.GetDirectoryName(filePath);
             var imageFileName = Path.GetFileNameWithoutExtension(filePath);
             // isSection chooses the UCS below, on both paths.
-            isSection = GetType(element);
+            isSection = IsSection(element);
 
             //if there is a layout dwg
             if (FrmSettings.ImpAsDwg)
@@ -82,7 +82,7 @@ namespace ELNERIO.Clss._4CAD
                 var db = doc.Database;
                 // The layout drawing is looked up beside the descriptor as "<descriptor
                 // name>_layout.dwg". DettachDWG matches xrefs by this same "_layout" suffix.
-                dirName = dirName + @"\" + imageFileName + "_layout.dwg";
+                var layoutDwg = dirName + @"\" + imageFileName + "_layout.dwg";
                 // midp is the midpoint of the two X extents, so the X distances are equal and the
                 // X offset always comes out 0.
                 var midp = (ptpx + ptnx) / 2;
@@ -92,7 +92,7 @@ namespace ELNERIO.Clss._4CAD
                 // +Y is 10 from midp and -Y is 4, the insertion Y is (10 - 4) / 2 = 3.
                 var psdim = (psxdim + ps2dim) / 2;
                 using (doc.LockDocument())
-                    db.XrefAttachAndInsert(dirName, new Point3d(psdim.X, psdim.Y, psdim.Z), imageFileName);
+                    db.XrefAttachAndInsert(layoutDwg, new Point3d(psdim.X, psdim.Y, psdim.Z), imageFileName);
             }
             else
             {
@@ -154,7 +154,7 @@ namespace ELNERIO.Clss._4CAD
                 Vector3d ptLU = PointUtil.StringToXYZPoint(tilePaths.First().CornerLeftUpper, true);
                 Vector3d ptRB = PointUtil.StringToXYZPoint(tilePaths.First().CornerRightBottom, true);
                 Vector3d ptRU = PointUtil.StringToXYZPoint(tilePaths.First().CornerRightUpper, true);
-                var paso = new Point3d();
+                var origin = new Point3d();
                 var VX = ptRB - ptLB;
                 var VY = ptLU - ptLB;
                 // Each branch tells the tile's orientation from where its left-bottom corner sits
@@ -175,10 +175,10 @@ namespace ELNERIO.Clss._4CAD
                             minx = ptLB.X;
                         if (maxy < ptLB.Y)
                             maxy = ptLB.Y;
-                        // paso is reassigned inside every branch. The origin therefore follows the
-                        // orientation case of the last tile that matched, using the running
-                        // extremes gathered so far.
-                        paso = new Point3d(minx, maxy, minz);
+                        // origin is reassigned inside every branch, so it follows the orientation
+                        // case of the last tile that matched, using the running extremes gathered
+                        // so far.
+                        origin = new Point3d(minx, maxy, minz);
                     }
                     else if (ptLB.X > ptRB.X && ptLB.Y < ptRB.Y)//Bottom Right
                     {
@@ -186,7 +186,7 @@ namespace ELNERIO.Clss._4CAD
                             maxx = ptLB.X;
                         if (miny > ptLB.Y)
                             miny = ptLB.Y;
-                        paso = new Point3d(maxx, miny, minz);
+                        origin = new Point3d(maxx, miny, minz);
                     }
                     else if (ptLB.X < ptRB.X && ptLB.Y < ptRB.Y)//Bottom Left
                     {
@@ -194,7 +194,7 @@ namespace ELNERIO.Clss._4CAD
                             minx = ptLB.X;
                         if (miny > ptLB.Y)
                             miny = ptLB.Y;
-                        paso = new Point3d(minx, miny, minz);
+                        origin = new Point3d(minx, miny, minz);
                     }
                     else if (ptLB.X > ptRB.X && ptLB.Y > ptRB.Y)//Top Right
                     {
@@ -203,12 +203,12 @@ namespace ELNERIO.Clss._4CAD
                             maxx = ptLB.X;
                         if (maxy < ptLB.Y)
                             maxy = ptLB.Y;
-                        paso = new Point3d(maxx, maxy, minz);
+                        origin = new Point3d(maxx, maxy, minz);
                     }
                 }
                 // If tilePaths is empty, First() throws earlier and the exception is logged, so no
                 // UCS is created.
-                NewUCS(paso, VX, VY, filename);
+                NewUCS(origin, VX, VY, filename);
             }
             catch (System.Exception ex)
             {
@@ -240,7 +240,7 @@ namespace ELNERIO.Clss._4CAD
                 double minx = double.MaxValue;
                 double miny = double.MaxValue;
                 double minz = ptRU.Z;
-                var paso = new Point3d();
+                var origin = new Point3d();
                 var VX = ptRB - ptLB;
                 var VY = ptLU - ptLB;
                 foreach (var tile in tilePaths)
@@ -256,9 +256,9 @@ namespace ELNERIO.Clss._4CAD
                         miny = ptLB.Y;
                 }
 
-                paso = new Point3d(minx, miny, minz);
+                origin = new Point3d(minx, miny, minz);
 
-                NewUCS(paso, VX, VY, filename);
+                NewUCS(origin, VX, VY, filename);
             }
             catch (System.Exception ex)
             {
