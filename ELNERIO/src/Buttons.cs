@@ -689,11 +689,10 @@ namespace ELNERIO
         /// </summary>
         static List<string> getCommandsFromLspFile(string filePath)
         {
-            List<string> s = new List<string>();
-            List<string> codeLines = new List<string>();
+            List<string> commands = new List<string>();
             try
             {
-                codeLines = File.ReadAllLines(filePath).ToList();
+                List<string> codeLines = File.ReadAllLines(filePath).ToList();
 
 
                 foreach (string line in codeLines)
@@ -712,7 +711,7 @@ namespace ELNERIO
                         string methodName = method.Split(new char[] { ' ' })[0];
                         // Command names containing "JB_PC_Tools" never get a button.
                         if (!methodName.Contains("JB_PC_Tools"))
-                            s.Add(methodName);
+                            commands.Add(methodName);
                         
                     }
 
@@ -724,7 +723,7 @@ namespace ELNERIO
                 Log.WriteAsync(ex.ToString());
             }
 
-            return s;
+            return commands;
         }
 
         /// <summary>
@@ -734,12 +733,12 @@ namespace ELNERIO
         /// </summary>
         static List<string> getFiles(string filePath)
         {
-            List<string> s = new List<string>();
+            List<string> files = new List<string>();
             try
             {
                 foreach (var item in Directory.GetFiles(filePath))
                 {
-                    s.Add(item);
+                    files.Add(item);
                 }
             }
             catch (DirectoryNotFoundException ex)
@@ -751,7 +750,7 @@ namespace ELNERIO
                 Log.WriteAsync("UnAuthorizedAccessException: Unable to access file. ");
             }
 
-            return s;
+            return files;
         }
 
         /// <summary>

@@ -43,12 +43,11 @@ namespace TELRINEX.Common.Clss
 
         static General()
         {
-            GetTempFilesPath();
+            SetResourceFilePaths();
         }
 
-        private static void GetTempFilesPath()
+        private static void SetResourceFilePaths()
         {
-            var TempFolder = Environment.GetEnvironmentVariable("TMP", EnvironmentVariableTarget.User);
             string Location = Assembly.GetExecutingAssembly().Location;
 
             // Resource files sit in a Resources folder beside the assembly.
@@ -66,7 +65,6 @@ namespace TELRINEX.Common.Clss
             SOUND_SUCCESS_FILE = Path.Combine(Path.GetDirectoryName(Location)) + "\\Resources\\Snd\\messung_succes.wav";
             SOUND_SUCCESS_DOUBLE_FILE = Path.Combine(Path.GetDirectoryName(Location)) + "\\Resources\\Snd\\cancelalt90.wav";
             SOUND_FAILED_FILE = Path.Combine(Path.GetDirectoryName(Location)) + "\\Resources\\Snd\\messung_failed.wav";
-            TELRINEXSettings.ReadSettings();
             // Presicion is cast to int, so any fraction is dropped.
             digitPrecision = (int)TELRINEXSettings.ReadSettings().Presicion;
         }
@@ -101,7 +99,7 @@ namespace TELRINEX.Common.Clss
         /// </summary>
         public static string StringDuplicateCheck(string name)
         {
-            string DeletePoint = string.Empty;
+            string prefix;
 
             if (name.Contains("Duplicate"))
             {
@@ -109,7 +107,7 @@ namespace TELRINEX.Common.Clss
                 if (strSplit[1].Substring(0, 1) == "(")
                 {
                     string strDigit1 = strSplit[1].Split('(')[1].Split(')')[0];
-                    DeletePoint = "Duplicate1" + "(" + strDigit1 + ")" + " - ";
+                    prefix = "Duplicate1" + "(" + strDigit1 + ")" + " - ";
                 }
                 else
                 {
@@ -117,14 +115,14 @@ namespace TELRINEX.Common.Clss
                     // no "(" follows.
                     int intDigit1 = Convert.ToInt32(strSplit[1].Split('(')[0]);
                     string strDigit2 = strSplit[1].Split('(')[1].Split(')')[0];
-                    DeletePoint = "Duplicate" + (intDigit1 + 1) + "(" + strDigit2 + ")" + " - ";
+                    prefix = "Duplicate" + (intDigit1 + 1) + "(" + strDigit2 + ")" + " - ";
                 }
             }
             else
             {
-                DeletePoint = "Duplicate" + "(" + name + ") - ";
+                prefix = "Duplicate" + "(" + name + ") - ";
             }
-            return DeletePoint;
+            return prefix;
         }
 
         /// <summary>
