@@ -225,8 +225,7 @@ namespace ELNERIO.Command
                 }
 
                 //Generate uniform point to be transferred
-                string newPoint = string.Empty;
-                newPoint = GetPointWithUniFormat(vPoint, GetPointDimension());
+                string newPoint = GetPointWithUniFormat(vPoint, GetPointDimension());
                 // The trailing space enters the coordinate into the active command prompt.
                 BCADCommandUtil.SendCommand(newPoint + " ", "\r\n");
             }

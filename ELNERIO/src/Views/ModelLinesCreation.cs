@@ -91,8 +91,7 @@ namespace ELNERIO.Views
                 pntP = UtilsBricsCAD.ProjectOnto(plane, pntP);
             }
 
-            bool returnvalue = false;
-            returnvalue = UtilsBricsCAD.CreateMarker(lstPoints);
+            bool returnvalue = UtilsBricsCAD.CreateMarker(lstPoints);
             returnvalue &= !LineUtil.CreateLine(pntA, pntB).IsNull;
             returnvalue &= !LineUtil.CreateLine(pntB, pntP).IsNull;
             returnvalue &= !LineUtil.CreateLine(pntP, pntA).IsNull;

@@ -37,7 +37,6 @@ namespace TELRINEX.Common.Clss
         private static readonly string datFilePath;
         static TELRINEXSettings()
         {
-            datFilePath = string.Empty;
             datFilePath = Path.Combine(
                 Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), @"Resources\~data8.dat");
         }

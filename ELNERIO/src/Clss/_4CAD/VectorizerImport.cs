@@ -84,7 +84,7 @@ namespace ELNERIO.Clss._4CAD
 
                                 var acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                                 var acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
-                                var lineId = acBlkTblRec.AppendEntity(curLine);
+                                acBlkTblRec.AppendEntity(curLine);
 
                                 tr.AddNewlyCreatedDBObject(curLine, true);
 
