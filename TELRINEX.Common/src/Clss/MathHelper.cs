@@ -48,11 +48,11 @@ namespace TELRINEX.Common.Clss
         public static double MetersToFeet(this double mValue)
         {
             // 304.8 mm per foot: 1 m gives 1000 / 304.8 ≈ 3.2808 ft.
-            return mValue * 1000.0 / 304.8;
+            return mValue * 1000.0 / Const.SCALE;
         }
         public static double FeetToMeters(this double fValue)
         {
-            return fValue * 304.8 / 1000.0;
+            return fValue * Const.SCALE / 1000.0;
         }
 
         /// <summary>
