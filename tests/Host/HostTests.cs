@@ -16,7 +16,7 @@ namespace Tests.Host
 {
     public class HostTests
     {
-        // Job 1: the host loads the plug-in and calls Initialize, which names the plug-in and runs
+        // The host loads the plug-in and calls Initialize, which names the plug-in and runs
         // down to the ribbon (WPF, absent under Mono: reported, loading goes on); its commands are
         // registered and run behind the licence; Terminate deactivates the licence.
         [Fact]
@@ -100,7 +100,7 @@ namespace Tests.Host
             AssertPoint(3, 7, 3, UtilsBricsCAD.ProjectOnto(plane, new Point3d(3, 7, 3)));
         }
 
-        // The projection job's face pick: a marker is refused with the reject message, the
+        // The face pick of ObleRa_CREATE_MODELLINE_PROJECTION: a marker is refused with the reject message, the
         // picked 3DFACE gives the plane the points are projected onto, and an empty input
         // cancels to null.
         [Fact]

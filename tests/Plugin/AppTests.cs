@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests.Plugin
 {
-    // Jobs 2, 3, 5: the commands that run without a licence; and the licence gate of the others.
+    // ABOUT, ACTIVATE and OPTIONS, the commands that run without a licence; and the licence gate of the others.
     public class AppTests : IDisposable
     {
         static readonly string LoadLsp = Path.Combine(Path.GetDirectoryName(typeof(FrmSettings).Assembly.Location), "Load.lsp");

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Plugin
 {
-    // Job 7: CONNECT hands each pick from the viewer to the running command as typed coordinates,
+    // CONNECT hands each pick from the viewer to the running command as typed coordinates,
     // shaped by the ribbon's toggles (WPF: their handlers are called as the ribbon calls them).
     public class ConnectTests : IDisposable
     {

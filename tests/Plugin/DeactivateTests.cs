@@ -6,7 +6,7 @@ namespace Tests.Plugin
 {
     public class DeactivateTests
     {
-        // Job 4: behind the confirmation box, DeActive clears the licence, stops the check and
+        // Behind the confirmation box, DeActive clears the licence, stops the check and
         // tells the listeners that the licence is no longer valid, even with no manager to check out.
         [Fact]
         public void DeActiveClearsTheLicenceAndReportsItInvalid()

@@ -15,7 +15,7 @@ using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace Tests.Plugin
 {
-    // Jobs 13-16: markers and model lines from picks, while the plug-in's dialog is open.
+    // Markers and model lines from picks, while the plug-in's dialog is open.
     public class DialogTests : IDisposable
     {
         static readonly string LinesOptions = Path.Combine(Path.GetDirectoryName(typeof(ModelLinesCreation).Assembly.Location), "Resources", "~data6.dat");

@@ -13,7 +13,7 @@ using ZwSoft.ZwCAD.DatabaseServices;
 
 namespace Tests.Plugin
 {
-    // Jobs 8-12: finished elements come from the viewer through the exchange file; the element
+    // Finished elements come from the viewer through the exchange file; the element
     // panel (WPF) hands each to ObleRaCommandProcessor.Insert, and later to Delete.
     public class ImportTests : IDisposable
     {

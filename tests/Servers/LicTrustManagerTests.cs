@@ -16,8 +16,8 @@ using Xunit;
 
 namespace Tests.Servers
 {
-    // ObleRa_ACTIVATE's path against the licence-manager stand-in, which always refuses (issue 4),
-    // also on a thread that has shown a dialog (issue 8).
+    // ObleRa_ACTIVATE's path against the licence-manager stand-in, which always refuses,
+    // also on a thread that has shown a dialog.
     public class LicTrustManagerTests
     {
         const string Key = @"SOFTWARE\ObleRa GmbH\LicTrustManager";
@@ -97,7 +97,7 @@ namespace Tests.Servers
 
         // ZWCAD runs commands and Terminate on its UI thread, which carries WinForms' synchronization
         // context once a dialog was shown. On a pool thread, as here, Task.Run(..).Wait() runs the
-        // request inline: it must not wait for its own blocked thread (issue 8). The guard turns a
+        // request inline: it must not wait for its own blocked thread. The guard turns a
         // hang into a failure.
         [Fact]
         public void LicenceRequestsAfterADialogDoNotHang()

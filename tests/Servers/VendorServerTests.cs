@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests.Servers
 {
-    // Update check and statistics upload against the vendor-server stand-in (issue 5).
+    // Update check and statistics upload against the vendor-server stand-in.
     public class VendorServerTests : IDisposable
     {
         static readonly FieldInfo Subscribers = typeof(UpdateChecker).GetField("OnNewVersion", BindingFlags.Static | BindingFlags.NonPublic);
